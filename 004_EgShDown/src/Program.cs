@@ -1,0 +1,70 @@
+using System;
+using System.Text;
+using RTedge;
+using System.Collections;
+using System.Xml;
+using System.Xml.Serialization;
+using System.IO;
+
+
+namespace EgShDown
+{
+    /// <summary>
+    /// Reads service names from EgShDown.xml and sends each one a shutdown command; every error is
+    /// swallowed, so the process exits the same way on success or failure.
+    /// </summary>
+    class Program
+    {
+        /// <summary>
+        /// Returns false only when the send throws.
+        /// </summary>
+        static bool EgServiceShutdown( string targetservicename )
+        {
+            try
+            {
+                edge_API eg = new edge_API();
+
+                eg.EgMailboxSendSC(targetservicename, "", 101, null);
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+            }
+
+            return false;
+        }
+
+        static void Main(string[] args)
+        {
+            try
+            {
+                XmlSerializer mySerializer = new
+                XmlSerializer(typeof(ArrayList));
+                ArrayList o;
+
+                // The path is relative, so the file is looked up in the current working directory,
+                // not beside the executable.
+                using (StreamReader stRd = new StreamReader("EgShDown.xml", Encoding.UTF8))
+                {
+                    using (XmlReader xmLRd = XmlReader.Create(stRd))
+                    {
+                        o = (ArrayList)mySerializer.Deserialize(xmLRd);
+                    }
+                }
+
+                // Each entry must be a string, or the cast throws and stops the remaining
+                // shutdowns.
+                foreach (var targetservicename in o)
+                {
+                    EgServiceShutdown((string)targetservicename);
+                }
+            
+                return;
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+    }
+}

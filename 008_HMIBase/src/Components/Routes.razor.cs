@@ -1,0 +1,24 @@
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.Configuration;
+using System.Reflection.Metadata.Ecma335;
+
+namespace HMI_Base.Components
+{
+    public partial class Routes
+    {
+        /// <summary>
+        /// These injected services are not used by Routes.razor itself.
+        /// </summary>
+        [Inject]
+        private IConfiguration Configuration { get; set; }
+
+        [Inject]
+        private NavigationManager NavigationManager { get; set; }
+
+        [Inject]
+        private AuthenticationStateProvider AuthenticationStateProvider { get; set; }
+
+    }
+}
