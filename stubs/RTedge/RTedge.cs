@@ -160,6 +160,7 @@ namespace RTedge
                 Deliver(handler, name, 102, null);
                 while (running)
                 {
+                    Directory.CreateDirectory(box);
                     foreach (string file in Directory.GetFiles(box, "*.msg").OrderBy(f => f, StringComparer.Ordinal))
                     {
                         string[] lines = File.ReadAllLines(file);
