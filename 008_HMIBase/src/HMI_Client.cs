@@ -561,7 +561,15 @@ namespace HMI_Base
             //
             // *RES データ受信：Head
             //
-            ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clResHead.m_byHead, ref dwSend, ref srSEntMsg);
+            // The host sends the head right after the data ack, so it may have come with the ack.
+            if (m_clMngMsgIn.m_clReqDataAck.m_byNext.Length != 0)
+            {
+                m_clMngMsgIn.m_clResHead.m_byHead = m_clMngMsgIn.m_clReqDataAck.m_byNext;
+            }
+            else
+            {
+                ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clResHead.m_byHead, ref dwSend, ref srSEntMsg);
+            }
             if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Head]" + srSEntMsg; return; }
 
             // ReadResHead デシリアライズ

@@ -381,7 +381,16 @@ namespace EdgeCode
                                         try
                                         {
                                             this.m_clMngMsgIn.m_clReqHead.SerializeHead();
-                                            this.m_clMngMsgIn.m_clReqHead.m_byHead = await ReadPipeWithCancel(this.m_clPipeIn);
+                                            // A client may send its next head right after the last data ack, so it may have come with the ack.
+                                            if (this.m_clMngMsgIn.m_clResDataAck.m_byNext.Length != 0)
+                                            {
+                                                this.m_clMngMsgIn.m_clReqHead.m_byHead = this.m_clMngMsgIn.m_clResDataAck.m_byNext;
+                                                this.m_clMngMsgIn.m_clResDataAck.m_byNext = new byte[0];
+                                            }
+                                            else
+                                            {
+                                                this.m_clMngMsgIn.m_clReqHead.m_byHead = await ReadPipeWithCancel(this.m_clPipeIn);
+                                            }
                                             if (this.m_clMngMsgIn.m_clReqHead.m_byHead.Length != 0)
                                             {
                                                 enStagePipe = StagePipe.JudgeReqHead;
@@ -1351,28 +1360,33 @@ namespace EdgeCode
 
             try
             {
-                var ps = new
-                PipeSecurity();
-                ps.AddAccessRule(new
-                PipeAccessRule(
-                    new SecurityIdentifier(WellKnownSidType.WorldSid, null),
-                    PipeAccessRights.ReadWrite,
-                    AccessControlType.Allow)
-                );
-                ps.AddAccessRule(new
-                PipeAccessRule(
-                    new SecurityIdentifier(WellKnownSidType.NetworkSid, null),
-                    PipeAccessRights.FullControl,
-                    AccessControlType.Deny)
-                );
-                using (WindowsIdentity clSelf = WindowsIdentity.GetCurrent())
+                // The ACL is Windows only; elsewhere the pipe is created without one.
+                PipeSecurity ps = null;
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                 {
+                    ps = new
+                    PipeSecurity();
                     ps.AddAccessRule(new
                     PipeAccessRule(
-                        clSelf.User,
-                        PipeAccessRights.FullControl,
+                        new SecurityIdentifier(WellKnownSidType.WorldSid, null),
+                        PipeAccessRights.ReadWrite,
                         AccessControlType.Allow)
                     );
+                    ps.AddAccessRule(new
+                    PipeAccessRule(
+                        new SecurityIdentifier(WellKnownSidType.NetworkSid, null),
+                        PipeAccessRights.FullControl,
+                        AccessControlType.Deny)
+                    );
+                    using (WindowsIdentity clSelf = WindowsIdentity.GetCurrent())
+                    {
+                        ps.AddAccessRule(new
+                        PipeAccessRule(
+                            clSelf.User,
+                            PipeAccessRights.FullControl,
+                            AccessControlType.Allow)
+                        );
+                    }
                 }
 
                 clPipe = new NamedPipeServerStream(

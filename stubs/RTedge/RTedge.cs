@@ -157,6 +157,8 @@ namespace RTedge
             running = true;
             var thread = new Thread(() =>
             {
+                // The framework's start comes once the service has finished its own initialisation.
+                Thread.Sleep(500);
                 Deliver(handler, name, 102, null);
                 while (running)
                 {
