@@ -1,5 +1,5 @@
 using Microsoft.AspNetCore.Components;
-using HMI_ButtonLampRect.Components.Pages;
+using HMI_ButtonLampTglRect.Components.Pages;
 using HMI_LampCircle.Components.Pages;
 using HMI_LampRect.Components.Pages;
 using HMI_ChartLine.Components.Pages;

@@ -1,6 +1,6 @@
 using HMI_ChartBar.Components.Pages;
 using HMI_ChartLine.Components.Pages;
-using HMI_Common;
+using HMI_CommonLibrary;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -70,6 +70,8 @@ public class DynamicTileTextBoxRenderer : ComponentBase
           __builder.AddAttribute(1, "TileComponent", "HMI_TextBoxSingleWhiteBlue");
           // TileButtonType パラメータ
           __builder.AddAttribute(2, "TileButtonType", config.ButtonType);
+          // TileInputDataType パラメータ: the text is checked and written as this type
+          __builder.AddAttribute(51, "TileInputDataType", (HMI_CommonLibrary.egTagDataType)config.InputDataType);
           // TileFontSize パラメータ
           __builder.AddAttribute(3, "TileFontSize", config.FontSize);
           // TileLeft パラメータ
@@ -121,6 +123,8 @@ public class DynamicTileTextBoxRenderer : ComponentBase
           __builder.AddAttribute(18, "TileComponent", "HMI_TextBoxSingleWhiteGreen");
           // TileButtonType パラメータ
           __builder.AddAttribute(19, "TileButtonType", config.ButtonType);
+          // TileInputDataType パラメータ: the text is checked and written as this type
+          __builder.AddAttribute(52, "TileInputDataType", (HMI_CommonLibrary.egTagDataType)config.InputDataType);
           // TileFontSize パラメータ
           __builder.AddAttribute(20, "TileFontSize", config.FontSize);
           // TileLeft パラメータ
@@ -171,6 +175,8 @@ public class DynamicTileTextBoxRenderer : ComponentBase
           __builder.AddAttribute(35, "TileComponent", "HMI_TextBoxSingleWhiteOrange");
           // TileButtonType パラメータ
           __builder.AddAttribute(36, "TileButtonType", config.ButtonType);
+          // TileInputDataType パラメータ: the text is checked and written as this type
+          __builder.AddAttribute(53, "TileInputDataType", (HMI_CommonLibrary.egTagDataType)config.InputDataType);
           // TileFontSize パラメータ
           __builder.AddAttribute(37, "TileFontSize", config.FontSize);
           // TileLeft パラメータ

@@ -1,0 +1,4 @@
+// The hover colours of HMI_ButtonCircle's buttons, for this library's buttons as window.HMI_ButtonLinkCircle.
+import { changeBackgroundColor, resetBackgroundColor } from '../../HMI_ButtonCircle/js/TileButton.js';
+
+window.HMI_ButtonLinkCircle = { changeBackgroundColor, resetBackgroundColor };
