@@ -4,7 +4,8 @@ using HMI_CommonLibrary;
 using Microsoft.AspNetCore.Components.Server.Circuits;
 
 var builder = WebApplication.CreateBuilder(args);
-// The tile libraries' files (_content/<library>/...) are served from the build output too.
+// The tile libraries' files (_content/<library>/...) and the framework's are found from the build
+// output in every environment, not in Development alone.
 builder.WebHost.UseStaticWebAssets();
 
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
@@ -19,7 +20,8 @@ builder.Services.AddScoped(sp => new HttpClient());
 
 var app = builder.Build();
 
-app.UseStaticFiles();
+// Static files as endpoints, so that they come before the pages' catch-all route.
+app.MapStaticAssets();
 app.UseAntiforgery();
 app.MapRazorComponents<App>().AddInteractiveServerRenderMode();
 

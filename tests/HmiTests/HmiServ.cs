@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using HMI_Base;
+using HMI_CommonLibrary;
 using RTedge;
 using Xunit;
 
@@ -15,6 +16,9 @@ namespace HmiTests
         public readonly edge_API Api = new edge_API();
         public readonly Process Process;
         private HMI_Client client;
+
+        /// <summary>The web HMI's one shared way to the tags, for the pages under test.</summary>
+        public readonly EdgeIF Edge = new EdgeIF(Microsoft.Extensions.Logging.Abstractions.NullLogger<EdgeIF>.Instance);
 
         public HMI_Client Client
         {
@@ -50,6 +54,15 @@ namespace HmiTests
             Create("T.Float", 10, 0, 1.5f);
             Create("T.Double", 11, 0, 2.25);
             Create("T.String", 12, 32, "hello");
+            // The tags of the sample pages (wwwroot/_xmls), as EgBoot.xml creates them.
+            Create("HMI.Lamp", 1, 0, true);
+            Create("HMI.Toggle", 3, 0, 0);
+            Create("HMI.Push", 3, 0, 0);
+            Create("HMI.Counter", 6, 0, 42);
+            Create("HMI.Temperature", 10, 0, 23.46f);
+            Create("HMI.Pressure", 10, 0, 61.25f);
+            Create("HMI.Level", 10, 0, 38f);
+            Create("HMI.Message", 12, 64, "Hello edge");
 
             var info = new ProcessStartInfo("mono", Path.Combine(Root, "012_EdgeCode/src/bin/Debug/net48/HMI_Serv.exe")) { UseShellExecute = false, RedirectStandardOutput = true };
             info.Environment["MONO_IOMAP"] = "all";

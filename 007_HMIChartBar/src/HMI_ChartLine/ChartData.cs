@@ -1,16 +1,13 @@
-using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace HMI_ChartLine
 {
     /// <summary>
-    /// The line chart's data sets, of the same shape as the bar chart's: XML ChartDataSet elements,
-    /// and the X and Y series built from them.
+    /// The line chart's data sets, of the same shape as the bar chart's: the XML ChartDataSet
+    /// elements, and the X and Y series built from them.
     /// </summary>
+    [XmlType("LineChartDataSets")]
     public class XmlChartDataSets : HMI_ChartBar.XmlChartDataSets
-    {
-    }
-
-    public class XmlChartDataSet : HMI_ChartBar.XmlChartDataSet
     {
     }
 
