@@ -151,6 +151,9 @@ namespace RTedge
                 }
             }
 
+            // As the runtime does when a service's process ends, its Status goes back to 0.
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => EgTagWrite(prefix + "Status", 0);
+
             InstanceMessageHandler handler = cfg.mInstMessFunc;
             string box = Store.MailboxDir(name);
             Directory.CreateDirectory(box);
