@@ -18,6 +18,16 @@ namespace HMI_Container
         public const string HMI_PIPE_IN_BASE_MUTEX_NAME = "HMI_PIPE_IN_BASE_MUTEX";
         public const int HMI_PIPE_BLOCK = 1024;
 
+        /// <summary>SHORT when the block is shorter than size, MAGIC when it does not start with magic, else OK.</summary>
+        internal static int JudgeBlock(byte[] block, ushort magic, int size)
+        {
+            if (block == null || block.Length < size)
+            {
+                return (int)E_HMI_JUDGE.SHORT;
+            }
+            return BitConverter.ToUInt16(block, 0) == magic ? (int)E_HMI_JUDGE.OK : (int)E_HMI_JUDGE.MAGIC;
+        }
+
         internal static byte[] Block(Action<BinaryWriter> write)
         {
             using (var ms = new MemoryStream())
@@ -95,13 +105,10 @@ namespace HMI_Container
 
         public int JudgeHead()
         {
-            if (m_byHead == null || m_byHead.Length < SIZE)
+            int judge = HMI_Static.JudgeBlock(m_byHead, MAGIC, SIZE);
+            if (judge != (int)E_HMI_JUDGE.OK)
             {
-                return (int)E_HMI_JUDGE.SHORT;
-            }
-            if (BitConverter.ToUInt16(m_byHead, 0) != MAGIC)
-            {
-                return (int)E_HMI_JUDGE.MAGIC;
+                return judge;
             }
             return Enum.IsDefined(typeof(E_HMI_MSGTYPE), BitConverter.ToUInt16(m_byHead, 2)) ? (int)E_HMI_JUDGE.OK : (int)E_HMI_JUDGE.MSGNO;
         }
@@ -150,11 +157,7 @@ namespace HMI_Container
 
         public int JudgeAck()
         {
-            if (m_byAck == null || m_byAck.Length < SIZE)
-            {
-                return (int)E_HMI_JUDGE.SHORT;
-            }
-            return BitConverter.ToUInt16(m_byAck, 0) == MAGIC ? (int)E_HMI_JUDGE.OK : (int)E_HMI_JUDGE.MAGIC;
+            return HMI_Static.JudgeBlock(m_byAck, MAGIC, SIZE);
         }
     }
 
