@@ -10,8 +10,8 @@ using System.IO;
 namespace EgShDown
 {
     /// <summary>
-    /// Reads service names from EgShDown.xml and sends each one a shutdown command; every error is
-    /// swallowed, so the process exits the same way on success or failure.
+    /// Reads service names from EgShDown.xml and sends each one a shutdown command; an error in
+    /// reading the file is written to the console.
     /// </summary>
     class Program
     {
@@ -53,17 +53,18 @@ namespace EgShDown
                     }
                 }
 
-                // Each entry must be a string, or the cast throws and stops the remaining
+                // Each entry is taken as text, so one of another type does not stop the remaining
                 // shutdowns.
                 foreach (var targetservicename in o)
                 {
-                    EgServiceShutdown((string)targetservicename);
+                    EgServiceShutdown(Convert.ToString(targetservicename));
                 }
             
                 return;
             }
             catch (Exception ex)
             {
+                Console.Error.WriteLine("EgShDown: " + ex.Message);
             }
         }
     }

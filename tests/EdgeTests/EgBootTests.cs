@@ -15,9 +15,13 @@ namespace EdgeTests
         private const string NoLists = "<Tags /><Datasets /><TagRefs /><TagRefs_OUT /><TagRefs_IN /><Collectors /><CollectorRefs /><MailBoxes /><TagTriggers />";
         private Process boot;
 
-        private static string Xml(string tags, string services) =>
+        private static string Xml(string tags, string services, string before = "") =>
             "<RTedge><Tags>" + tags + "</Tags><Datasets />" +
-            "<Services><Service Name=\"EgBoot\" Argument=\"RTCD=EGRTCD;TagMaxNum=1000\">" + NoLists + "</Service>" + services + "</Services></RTedge>";
+            "<Services>" + before + "<Service Name=\"EgBoot\" Argument=\"RTCD=EGRTCD;TagMaxNum=1000\">" + NoLists + "</Service>" + services + "</Services></RTedge>";
+
+        /// <summary>A service entry with one int tag; without a name and a path it only holds settings.</summary>
+        private static string Entry(string name, string tag, int value) =>
+            "<Service" + (name == null ? "" : " Name=\"" + name + "\"") + "><Tags><Tag Name=\"" + tag + "\" Type=\"6\" Value=\"" + value + "\" /></Tags>" + NoLists.Substring(8) + "</Service>";
 
         private void Start(string egBootXml)
         {
@@ -72,9 +76,12 @@ namespace EdgeTests
         [Fact]
         public void ReconfigureCreatesWhatTheFileDefinesAndAnswersFinish()
         {
-            Start(Xml("", ""));
+            // Entries without a name, ahead of EgBoot's own and of a named one, hold settings only.
+            Start(Xml("", "", Entry(null, "Boot.Shared", 3)));
+            Assert.Equal(3, Tag("Boot.Shared"));
             string extra = Path.Combine(Dir, "extra.xml");
-            File.WriteAllText(extra, "<RTedge><Tags><Tag Name=\"Extra.Tag\" Type=\"11\" Value=\"2.5\" /></Tags><Datasets /><Services /></RTedge>");
+            File.WriteAllText(extra, "<RTedge><Tags><Tag Name=\"Extra.Tag\" Type=\"11\" Value=\"2.5\" /></Tags><Datasets /><Services>" +
+                Entry(null, "Extra.Shared", 4) + Entry("Svc", "Svc.Tag", 5) + "</Services></RTedge>");
             var tester = Receive("Tester");
             byte[] param = null;
             egCommonFunc.fnObjToBy(new EGDEFINE.RGMSPRAMTSTRING1 { stParam = extra }, ref param);
@@ -83,6 +90,8 @@ namespace EdgeTests
 
             Assert.True(WaitFor(() => tester.Any(m => m.Item1 == "EgBoot" && m.Item2 == (int)EDGE_API.ServiceResult.Finish)));
             Assert.Equal(2.5, Tag("Extra.Tag"));
+            Assert.Equal(4, Tag("Extra.Shared"));
+            Assert.Equal(5, Tag("Svc.Tag"));
         }
 
         [Fact]

@@ -48,8 +48,8 @@ namespace EgBoot
         public UInt16 limitEntryDist;
 
         /// <summary>
-        /// Fires only once, because the Elapsed handler disables it after its first run. Elapsed
-        /// runs on a thread-pool thread, not the UI thread.
+        /// Fires every second until the Elapsed handler has counted limitEntryDist down and
+        /// disables it. Elapsed runs on a thread-pool thread, not the UI thread.
         /// </summary>
         private System.Timers.Timer lastTagTrigEntry = new System.Timers.Timer(1000);//1sec
 
@@ -134,6 +134,7 @@ namespace EgBoot
             }
             catch (Exception ex)
             {
+                edge_FW._PrintSysLog("EgBoot", "FER", "{0}", MethodBase.GetCurrentMethod().Name + " : " + ex.Message);
             }
         }
 
@@ -157,18 +158,25 @@ namespace EgBoot
 
         /// <summary>
         /// Runs on a thread-pool thread. Finish is sent to the sender only after the conversion and
-        /// any trigger attachment are done. limitEntryDist is reset to 60000 here.
+        /// any trigger attachment are done, also when they fail. limitEntryDist is reset to 60000 here.
         /// </summary>
         private async Task ConvertXml2ObjAsync(string senderName, byte[] paramArray)
         {
             await Task.Run(() =>
             {
-                CNV.ConvertXml2Obj(senderName, paramArray, ref listTagTriggers);
-                limitEntryDist = 60000;
-
-                if (listTagTriggers.Count > 0)
+                try
                 {
-                    CNV.AttachServiceTagTrigger(ref listTagTriggers, false);
+                    CNV.ConvertXml2Obj(senderName, paramArray, ref listTagTriggers);
+                    limitEntryDist = 60000;
+
+                    if (listTagTriggers.Count > 0)
+                    {
+                        CNV.AttachServiceTagTrigger(ref listTagTriggers, false);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    edge_FW._PrintSysLog("EgBoot", "FER", "{0}", nameof(ConvertXml2ObjAsync) + " : " + ex.Message);
                 }
 
                 EGAPI.EgMailboxSendSC(senderName, EGAPI.EGFW.ServiceName, (int)EDGE_API.ServiceResult.Finish, null);
@@ -228,17 +236,14 @@ namespace EgBoot
             limitEntryDist = 60000;
             lastTagTrigEntry.Elapsed += delegate
             {
-                // Counts limitEntryDist down by 1000 until it reaches zero; from 60000 that takes
-                // 60 passes. Triggers are then attached with true.
-                var limitTimeFlag = true;
-                while (limitTimeFlag)
-                {
-                    limitEntryDist -= 1000;
+                // Counts limitEntryDist down by 1000 each second until it reaches zero; from 60000
+                // that takes 60 seconds, and a reconfiguration sets it back to 60000. Triggers are
+                // then attached with true.
+                limitEntryDist -= 1000;
 
-                    if (limitEntryDist == 0)
-                    {
-                        limitTimeFlag = false;
-                    }
+                if (limitEntryDist != 0)
+                {
+                    return;
                 }
 
                 if (listTagTriggers.Count > 0)

@@ -435,9 +435,9 @@ namespace EgBoot
                         priority = chgStrPriority(target.Priority);
                     }
                     byte priority_byte = 150;
-                    // A value above 255 keeps the default 150. A value of 255 or less is cast as
-                    // it stands. Because the cast is unchecked, -1 becomes 255 (0xFF).
-                    if (255 >= priority)
+                    // A value from 0 to 255 is taken as it stands; anything else, such as the -1
+                    // of unreadable text, keeps the default 150.
+                    if ((0 <= priority) && (255 >= priority))
                         priority_byte = (byte)priority;
 
                     uint colsize = 2048;
@@ -1260,15 +1260,15 @@ namespace EgBoot
                             // サービスのパスが無効
                             if ( ( ( target.Name == null ) || ( target.Name.Length == 0 ) || ( target.Name == "*" ) ) && ( ( target.Path == null ) || ( target.Path.Length == 0 ) ) )
                             {
-                                // 定義名(名無しや*)や(パス無し)ときは設定単独実行
-	                            AttachServiceCommonBefore( senderName, target, ref linkTagTbl );
-
 	                            // 共通の存在定義を設定単体実行であることを明確にする。
 	                            ss = target;
 	                            // This renames the entry in the caller's list. Only the last
 	                            // settings-only definition reaches AttachServiceCommonAfter.
 	                            // Earlier ones get only the Before step.
 	                            ss.Name = senderName;
+
+                                // 定義名(名無しや*)や(パス無し)ときは設定単独実行
+	                            AttachServiceCommonBefore( senderName, target, ref linkTagTbl );
 
 	                            continue;
                             }
@@ -1639,8 +1639,8 @@ namespace EgBoot
                 // Service名
                 string filename = Pargs[0];
                 //   拡張子(.xml)だけ付加する
-                if (Path.GetFileNameWithoutExtension(filename) != "xml")
-                    filename = Path.ChangeExtension(filename, "xml");
+                if (!Path.GetExtension(filename).Equals(".xml", StringComparison.OrdinalIgnoreCase))
+                    filename = filename + ".xml";
 
                 // XMLファイルを解析する
                 RTedgeXmlObj.RTedge rTedge = ReadXmlFile( filename );
@@ -1662,6 +1662,7 @@ namespace EgBoot
         {
             if ( !File.Exists( stXmlPath ) )
             {
+                edge_FW._PrintSysLog(CORE_SERVICE_NAME, "ERR", "Reading failed because the xml file is not found. [{0}]", stXmlPath);
                 return null;
             }
 
