@@ -235,11 +235,11 @@ namespace HMI_Base
         #region ReadPipe
 
         /// <summary>
-        /// Collects one message in 1024-byte chunks. Reading stops on end of stream, on a short
-        /// chunk, or after timeoutMilliseconds without data. If a message is an exact multiple of
-        /// 1024 bytes, an extra read follows and waits out the full timeout.
+        /// Collects one message in 1024-byte chunks: size bytes when size is given (a data block,
+        /// whose size its head tells), else up to a short chunk. Reading also stops on end of
+        /// stream, or after timeoutMilliseconds without data.
         /// </summary>
-        public static byte[] ReadPipeClientWithCancel(NamedPipeClientStream? pipeClient)
+        public static byte[] ReadPipeClientWithCancel(NamedPipeClientStream? pipeClient, int size = 0)
         {
             using MemoryStream ms = new MemoryStream();
             byte[] buffer = new byte[1024];
@@ -247,28 +247,27 @@ namespace HMI_Base
             while (pipeClient.IsConnected)
             {
                 int bytesRead;
-                // The blocking Read runs on a worker thread so that the wait can be bounded. After
-                // a timeout that read is still pending and may consume bytes meant for the next
-                // message.
-                var task = Task.Run(() => pipeClient.Read(buffer, 0, buffer.Length));
-                if (task.Wait(timeoutMilliseconds))
+                // The wait is bounded by cancelling the read itself, so that no read is left
+                // pending to consume bytes meant for the next message.
+                using var cts = new CancellationTokenSource(timeoutMilliseconds);
+                try
                 {
-                    bytesRead = task.Result;
+                    bytesRead = pipeClient.ReadAsync(buffer, 0, size > 0 ? (int)Math.Min(buffer.Length, size - ms.Length) : buffer.Length, cts.Token).GetAwaiter().GetResult();
                     if (bytesRead <= 0)
                     {
                         break;
                     }
                     ms.Write(buffer, 0, bytesRead);
                 }
-                else
+                catch (OperationCanceledException)
                 {
                     Console.WriteLine("Read operation timed out.");
                     break;
                 }
 
-                // A chunk smaller than the buffer is taken as the end of the message. This depends
-                // on the host sending each message in a single write.
-                if (bytesRead < buffer.Length)
+                // Without a size, a chunk smaller than the buffer is taken as the end of the
+                // message. This depends on the host sending each message in a single write.
+                if (size > 0 ? ms.Length >= size : bytesRead < buffer.Length)
                 {
                     break;
                 }
@@ -281,7 +280,7 @@ namespace HMI_Base
         /// A zero-length result is reported as 0x1001 and the byte array is replaced with an empty
         /// one. Callers must therefore check dwRet before they deserialize.
         /// </summary>
-        private void ReadPipe(ref NamedPipeClientStream? clPipe, ref byte[] byData, ref uint dwRet, ref string srMsg)
+        private void ReadPipe(ref NamedPipeClientStream? clPipe, ref byte[] byData, ref uint dwRet, ref string srMsg, int size = 0)
         {
             dwRet = 0;
             srMsg = "";
@@ -306,7 +305,7 @@ namespace HMI_Base
 
                 //受信
 
-                byData = ReadPipeClientWithCancel(clPipe);
+                byData = ReadPipeClientWithCancel(clPipe, size);
 
                 if (byData.Length == 0)
                 {
@@ -370,18 +369,17 @@ namespace HMI_Base
         }
 
         /// <summary>
-        /// If the in pipe is already closed (code 5), CloseOut is skipped and the out pipe stays
-        /// open.
+        /// Closes both pipes; if the in pipe was already closed (code 5), that code is returned.
         /// </summary>
         public uint Close()
         {
-            m_dwLastErr = CloseIn();
-            if (m_dwLastErr != 0)
-            {
-                return m_dwLastErr;
-            }
+            uint dwIn = CloseIn();
 
             m_dwLastErr = CloseOut();
+            if (dwIn != 0)
+            {
+                m_dwLastErr = dwIn;
+            }
 
             return m_dwLastErr;
         }
@@ -596,7 +594,7 @@ namespace HMI_Base
             //
 
             // RES データ受信：Data
-            ReadPipe(ref m_clPipeIn, ref m_clMngMsgReadTag.m_byResData, ref dwSend, ref srSEntMsg);
+            ReadPipe(ref m_clPipeIn, ref m_clMngMsgReadTag.m_byResData, ref dwSend, ref srSEntMsg, (int)m_clMngMsgIn.m_clResHead.m_clHead.m_dwDataSize);
             if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Data]" + srSEntMsg; return; }
 
             // ReadResData デシリアライズ
@@ -653,8 +651,8 @@ namespace HMI_Base
         }
 
         /// <summary>
-        /// Returns after the data ack arrives. The content of that ack is not deserialized or
-        /// judged.
+        /// Returns after the data ack arrives; an ack that is malformed or reports a failure is
+        /// returned as the error code.
         /// </summary>
         public uint EntryWriteTag()
         {
@@ -713,6 +711,19 @@ namespace HMI_Base
             // *REQ データ受信：Data Ack
             ReadPipe(ref m_clPipeOut, ref m_clMngMsgOut.m_clReqDataAck.m_byAck, ref dwSend, ref srSEntMsg);
             if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqWriteTag DataAck]" + srSEntMsg; return; }
+
+            // ReqDataAck デシリアライズ
+            m_clMngMsgOut.m_clReqDataAck.DeserializeAck();
+
+            // JUDGE
+            inJudge = m_clMngMsgOut.m_clReqDataAck.JudgeAck();
+            if (inJudge != 0) { dwRet = (uint)inJudge; srMsg = "[Judge ReqWriteTag DataAck] ErrCode[" + dwRet.ToString() + "]"; return; }
+            if (m_clMngMsgOut.m_clReqDataAck.m_clAck.m_dwStatus != 0)
+            {
+                dwRet = m_clMngMsgOut.m_clReqDataAck.m_clAck.m_dwStatus;
+                srMsg = "[Judge ReqWriteTag DataAck] ErrCode[" + dwRet.ToString() + "]";
+                return;
+            }
 
         }
 

@@ -6,7 +6,7 @@ namespace HMI_Base
     /// Page-level settings read from XML. They are reloaded whenever the file is written, and
     /// subscribers are notified through OnChange.
     /// </summary>
-    public class PageSettings
+    public class PageSettings : IDisposable
     {
         private FileSystemWatcher _fileWatcher;
 
@@ -42,9 +42,10 @@ namespace HMI_Base
 
             LoadSettings();
 
-            // The watcher watches the file's own folder, filtered to that one file name. A path
-            // with no folder part yields an empty directory name, which FileSystemWatcher rejects.
-            _fileWatcher = new FileSystemWatcher(Path.GetDirectoryName(_xmlFilePath))
+            // The watcher watches the file's own folder, filtered to that one file name; a path
+            // with no folder part is in the working folder. A watcher of an earlier call is let go.
+            _fileWatcher?.Dispose();
+            _fileWatcher = new FileSystemWatcher(Path.GetDirectoryName(Path.GetFullPath(_xmlFilePath)))
             {
                 Filter = Path.GetFileName(_xmlFilePath),
                 NotifyFilter = NotifyFilters.LastWrite
@@ -57,6 +58,12 @@ namespace HMI_Base
         }
 
         public event Func<Task> OnChange;
+
+        /// <summary>Stops watching the file.</summary>
+        public void Dispose()
+        {
+            _fileWatcher?.Dispose();
+        }
 
         /// <summary>
         /// Runs on a watcher thread. One save can raise more than one LastWrite event, so both the

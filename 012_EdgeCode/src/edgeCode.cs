@@ -156,6 +156,7 @@ namespace EdgeCode
                                 case 0: // Mode.断
                                     break;
                                 case 1: // Mode.IN
+                                    this.KickInput();
                                     break;
                                 case 2: // Mode.OUT
                                     this.KickOutput();
@@ -213,7 +214,11 @@ namespace EdgeCode
             }
         }
 
-        public static async Task<byte[]> ReadPipeWithCancel(NamedPipeServerStream pipeServer)
+        /// <summary>
+        /// Reads one message: size bytes when size is given (a data block, whose size its head
+        /// tells), else up to a read shorter than the buffer.
+        /// </summary>
+        public static async Task<byte[]> ReadPipeWithCancel(NamedPipeServerStream pipeServer, int size = 0)
         {
             using (var ctsUseTimer = new CancellationTokenSource())
             {
@@ -226,14 +231,14 @@ namespace EdgeCode
                     {
                         while (pipeServer.IsConnected)
                         {
-                            int bytesRead = await pipeServer.ReadAsync(buffer, 0, buffer.Length, ctsUseTimer.Token);
+                            int bytesRead = await pipeServer.ReadAsync(buffer, 0, size > 0 ? (int)Math.Min(buffer.Length, size - ms.Length) : buffer.Length, ctsUseTimer.Token);
 
                             if (bytesRead > 0)
                             {
                                 ms.Write(buffer, 0, bytesRead);
                             }
                             // バッファのサイズより小さい場合、最後のデータを受信したと判断
-                            if (bytesRead < buffer.Length)
+                            if ((size > 0) ? ((bytesRead == 0) || (ms.Length >= size)) : (bytesRead < buffer.Length))
                             {
                                 if (0 == bytesRead)
                                 {
@@ -278,11 +283,14 @@ namespace EdgeCode
 
                     if (this.STATE.Run == false)
                     {
-                        System.Threading.Thread.Sleep((int)this.STATE.Cycle);
+                        // Awaited, so that the caller (InitService) goes on while the service waits for its start.
+                        await Task.Delay((int)this.STATE.Cycle);
                     }
                     else
                     {
                         StagePipe enStagePipe = StagePipe.Create;
+                        // Each exchange reports its own errors.
+                        result = 0;
 
                         uint uiRet = 0;
                         int inMsgResult = 0;
@@ -484,7 +492,7 @@ namespace EdgeCode
                                         try
                                         {
                                             this.m_clMngMsgReadTag.AllocReqData(this.m_clMngMsgIn.m_clReqHead.m_clHead.m_dwDataSize);
-                                            this.m_clMngMsgReadTag.m_byReqData = await ReadPipeWithCancel(this.m_clPipeIn);
+                                            this.m_clMngMsgReadTag.m_byReqData = await ReadPipeWithCancel(this.m_clPipeIn, this.m_clMngMsgReadTag.m_byReqData.Length);
                                             if (this.m_clMngMsgReadTag.m_byReqData.Length != 0)
                                             {
                                                 inMsgResult = 0;
@@ -756,7 +764,11 @@ namespace EdgeCode
                                         try
                                         {
                                             this.LOG(srLogPrefix + "Disconnect pipe ...");
-                                            this.m_clPipeIn.Disconnect();
+                                            // A pipe that never connected (or none) is only closed.
+                                            if ((this.m_clPipeIn != null) && this.m_clPipeIn.IsConnected)
+                                            {
+                                                this.m_clPipeIn.Disconnect();
+                                            }
                                             this.ClosePipe(ref this.m_clPipeIn);
                                             inStageCnt = m_inStagePipeCntMax;
                                         }
@@ -802,11 +814,14 @@ namespace EdgeCode
 
                     if (this.STATE.Run == false)
                     {
-                        System.Threading.Thread.Sleep((int)this.STATE.Cycle);
+                        // Awaited, so that the caller (InitService) goes on while the service waits for its start.
+                        await Task.Delay((int)this.STATE.Cycle);
                     }
                     else
                     {
                         StagePipe enStagePipe = StagePipe.Create;
+                        // Each exchange reports its own errors.
+                        result = 0;
 
                         uint uiRet = 0;
                         int inMsgResult = 0;
@@ -988,7 +1003,7 @@ namespace EdgeCode
                                         try
                                         {
                                             this.m_clMngMsgWriteTag.AllocReqData(this.m_clMngMsgOut.m_clReqHead.m_clHead.m_dwDataSize);
-                                            this.m_clMngMsgWriteTag.m_byReqData = await ReadPipeWithCancel(this.m_clPipeOut);
+                                            this.m_clMngMsgWriteTag.m_byReqData = await ReadPipeWithCancel(this.m_clPipeOut, this.m_clMngMsgWriteTag.m_byReqData.Length);
                                             this.m_clMngMsgWriteTag.DeserializeReqData();
                                             object objType = new object();
                                             foreach (MsgDataTagValue tag in this.m_clMngMsgWriteTag.m_clReqData.m_lsTags)
@@ -1062,7 +1077,11 @@ namespace EdgeCode
                                         try
                                         {
                                             this.LOG(srLogPrefix + "Disconnect pipe ...");
-                                            this.m_clPipeOut.Disconnect();
+                                            // A pipe that never connected (or none) is only closed.
+                                            if ((this.m_clPipeOut != null) && this.m_clPipeOut.IsConnected)
+                                            {
+                                                this.m_clPipeOut.Disconnect();
+                                            }
                                             this.ClosePipe(ref this.m_clPipeOut);
                                         }
                                         catch (IOException ex)
@@ -1183,7 +1202,7 @@ namespace EdgeCode
                 {
                     this.STATE.InPriority = 148;
                 }
-                if (this.EGAPI.EgTagRead(EGCONST.PROP_MYSERV_INPRIO, ref paramObject, false) == 0)
+                if (this.EGAPI.EgTagRead(EGCONST.PROP_MYSERV_OUTPRIO, ref paramObject, false) == 0)
                 {
                     this.STATE.OutPriority = (byte)paramObject;
                 }
@@ -1270,8 +1289,9 @@ namespace EdgeCode
                     WARN(result);
                 }
 
-                this.STATE.hInTrigSem = new SemaphoreSlim(1, 1);
-                this.STATE.hOutTrigSem = new SemaphoreSlim(1, 1);
+                // Empty, so that a kick can signal them.
+                this.STATE.hInTrigSem = new SemaphoreSlim(0, 1);
+                this.STATE.hOutTrigSem = new SemaphoreSlim(0, 1);
 
                 this.mThreadInServiceTS = new CancellationTokenSource();
                 CancellationToken taskInCancelToken = this.mThreadInServiceTS.Token;
@@ -1443,8 +1463,8 @@ namespace EdgeCode
 
             public byte Mode = 0;
             public uint Cycle = 1000;
-            public byte InPriority = 149;
-            public byte OutPriority = 148;
+            public byte InPriority = 148;
+            public byte OutPriority = 149;
 
             public MYSTATE()
             {
@@ -1459,8 +1479,8 @@ namespace EdgeCode
 
                 Mode = 0;
                 Cycle = 1000;
-                InPriority = 149;
-                OutPriority = 148;
+                InPriority = 148;
+                OutPriority = 149;
             }
         }
         #endregion

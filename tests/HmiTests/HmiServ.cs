@@ -44,7 +44,12 @@ namespace HmiTests
             return dir;
         }
 
-        public HmiServ()
+        public HmiServ() : this(0)
+        {
+        }
+
+        /// <summary>With a cycle other than 0, SERVICE.HMI_Serv.Cycle is set to it before the start.</summary>
+        internal HmiServ(uint cycle)
         {
             Directory.CreateDirectory(Dir);
             Environment.SetEnvironmentVariable("EDGE_STUB_DIR", Dir);
@@ -63,6 +68,10 @@ namespace HmiTests
             Create("HMI.Pressure", 10, 0, 61.25f);
             Create("HMI.Level", 10, 0, 38f);
             Create("HMI.Message", 12, 64, "Hello edge");
+            if (cycle != 0)
+            {
+                Create("SERVICE.HMI_Serv.Cycle", 7, 0, cycle);
+            }
 
             var info = new ProcessStartInfo("mono", Path.Combine(Root, "012_EdgeCode/src/bin/Debug/net48/HMI_Serv.exe")) { UseShellExecute = false, RedirectStandardOutput = true };
             info.Environment["MONO_IOMAP"] = "all";

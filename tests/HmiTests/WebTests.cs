@@ -1,4 +1,5 @@
 using Bunit;
+using HMI_Base;
 using HMI_Base.Components.Layout;
 using HMI_Base.Components.Pages;
 using Microsoft.AspNetCore.Components;
@@ -39,6 +40,28 @@ namespace HmiTests
         }
 
         [Fact]
+        public void SettingsFileGivenByItsNameAloneIsReadFromTheWorkingFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "hmisettings_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "wwwroot/_xmls/root/HMI_PageSettings.xml"), Path.Combine(dir, "HMI_PageSettings.xml"));
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                using var settings = new PageSettings();
+                settings.Initialize("HMI_PageSettings.xml");
+
+                Assert.Equal("#dfe6ee", settings.BackgroundColor);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void DisplayCoordAddsTheCoordinateOverlay()
         {
             foreach (bool displayCoord in new[] { true, false })
@@ -75,6 +98,31 @@ namespace HmiTests
                 Assert.Contains(web.Context.JSInterop.Invocations["renderChart"], c => (string)c.Arguments[1] == "ChartLineBlack_line1" && ((string)c.Arguments[0]).Contains("[23.5,61.2,38]"));
                 Assert.Contains(web.Context.JSInterop.Invocations["renderChart"], c => (string)c.Arguments[1] == "ChartBarWhite_bar1");
             }, TimeSpan.FromSeconds(15));
+        }
+
+        [Fact]
+        public void ChartPointWithANegativeDigitLeavesTheLaterChartsUpdating()
+        {
+            string root = Path.Combine(AppContext.BaseDirectory, "wwwroot/_xmls");
+            string folder = Path.Combine(root, "negative_digit");
+            Directory.CreateDirectory(folder);
+            foreach (string file in new[] { "HMI_PageSettings.xml", "HMI_ChartLineBlack.xml", "HMI_ChartBarWhite.xml" })
+            {
+                File.WriteAllText(Path.Combine(folder, file), File.ReadAllText(Path.Combine(root, "root", file)).Replace("Digit=\"1\"", "Digit=\"-1\""));
+            }
+            try
+            {
+                using var web = new Web(edge: serv.Edge);
+                var page = web.Open("negative_digit");
+
+                page.WaitForAssertion(() =>
+                    Assert.Contains(web.Context.JSInterop.Invocations["renderChart"], c => (string)c.Arguments[1] == "ChartBarWhite_bar1" && ((string)c.Arguments[0]).Contains("[23.46,61.25,38]")),
+                    TimeSpan.FromSeconds(15));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

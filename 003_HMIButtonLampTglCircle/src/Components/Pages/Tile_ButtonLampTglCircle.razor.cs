@@ -7,7 +7,7 @@ using Microsoft.AspNetCore.Components.Web;
 
 namespace HMI_ButtonLampTglCircle.Components.Pages;
 
-public partial class Tile_ButtonLampTglCircle : ComponentBase
+public partial class Tile_ButtonLampTglCircle : ComponentBase, IAsyncDisposable
 {
     [Inject]
     private IJSRuntime JSRuntime { get; set; }
@@ -61,6 +61,24 @@ public partial class Tile_ButtonLampTglCircle : ComponentBase
         await OnClick.InvokeAsync(tileInfo);
     }
 
+
+    /// <summary>
+    /// Releases the imported script module when the tile leaves the page; once the circuit is gone
+    /// there is nothing to release.
+    /// </summary>
+    public async ValueTask DisposeAsync()
+    {
+        if (module != null)
+        {
+            try
+            {
+                await module.DisposeAsync();
+            }
+            catch (JSDisconnectedException)
+            {
+            }
+        }
+    }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {

@@ -7,7 +7,7 @@ using Microsoft.JSInterop;
 
 namespace HMI_ButtonLinkRect.Components.Pages
 {
-    public class Tile_ButtonLinkRect : Microsoft.AspNetCore.Components.ComponentBase
+    public class Tile_ButtonLinkRect : Microsoft.AspNetCore.Components.ComponentBase, IAsyncDisposable
     {
         [Inject] private NavigationManager NavigationManager { get; set; }
         [Inject] private IJSRuntime JSRuntime { get; set; }
@@ -89,6 +89,24 @@ namespace HMI_ButtonLinkRect.Components.Pages
                 default:
                     NavigationManager.NavigateTo(TileHref, true);
                     break;
+            }
+        }
+
+        /// <summary>
+        /// Releases the imported script module when the tile leaves the page; once the circuit is gone
+        /// there is nothing to release.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            if (module != null)
+            {
+                try
+                {
+                    await module.DisposeAsync();
+                }
+                catch (JSDisconnectedException)
+                {
+                }
             }
         }
 

@@ -697,13 +697,13 @@ partial class DynamicPage
                         {
                             ret = 0;
                             ret = this.egIF.SetTag(TagName, EG_TYPE_UCHAR, 1);
-                            bOn = false;
+                            bOn = true;
                         }
                         else
                         {
                             ret = 0;
                             ret = this.egIF.SetTag(TagName, EG_TYPE_UCHAR, 0);
-                            bOn = true;
+                            bOn = false;
                         }
                     }
                     break;
@@ -757,13 +757,13 @@ partial class DynamicPage
         bRet = float.TryParse(strNumber, out retval);
         if (bRet == true)
         {
-            // Digit 0 rounds to a whole number. Math.Round throws ArgumentOutOfRangeException for
-            // a digit count below 0 or above 15.
+            // Digit 0 rounds to a whole number. A digit count below 0 leaves the value as the
+            // formatter gave it (three places), as Math.Round takes no count below 0.
             if (digit == 0)
             {
                 retval = (float)Math.Round(retval);
             }
-            else
+            else if (digit > 0)
             {
                 // A positive digit count rounds to that many places. For example, "7.26" with
                 // digit 1 gives 7.3.

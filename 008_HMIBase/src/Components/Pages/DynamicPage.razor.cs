@@ -392,6 +392,9 @@ public partial class DynamicPage : ComponentBase
                 timer = null;          // 参照を解除する
             }
 
+            // The settings file is no longer watched.
+            _pageSettings.Dispose();
+
             if (egIF != null)
             {
                 // The mutex is named, so it is shared with every process that opens the same name.

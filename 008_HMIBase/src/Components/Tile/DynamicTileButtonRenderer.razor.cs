@@ -86,12 +86,12 @@ namespace HMI_Base.Components.Tile
         public EventCallback<(string tag, string componentName, string hmiVar, int valueType, object value, int zindex)> OnButtonClick { get; set; }
 
         /// <summary>
-        /// Forwards the tuple raised by a tile to the hosting screen unchanged. The task from
-        /// InvokeAsync is not awaited, so this returns before the host's handler finishes.
+        /// Forwards the tuple raised by a tile to the hosting screen unchanged, and completes when
+        /// the host's handler has.
         /// </summary>
-        private void ButtonClick((string tag, string componentName, string hmiVar, int valueType, object value, int zindex) args)
+        private Task ButtonClick((string tag, string componentName, string hmiVar, int valueType, object value, int zindex) args)
         {
-            OnButtonClick.InvokeAsync(args);
+            return OnButtonClick.InvokeAsync(args);
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using Microsoft.JSInterop;
 
 namespace HMI_ButtonLinkCircle.Components.Pages
 {
-    public class Tile_ButtonLinkCircle : ComponentBase
+    public class Tile_ButtonLinkCircle : ComponentBase, IAsyncDisposable
     {
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
@@ -115,6 +115,24 @@ namespace HMI_ButtonLinkCircle.Components.Pages
 
         //JSファイルを参照
         private IJSObjectReference? module; // JavaScriptモジュールの参照
+
+        /// <summary>
+        /// Releases the imported script module when the tile leaves the page; once the circuit is gone
+        /// there is nothing to release.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            if (module != null)
+            {
+                try
+                {
+                    await module.DisposeAsync();
+                }
+                catch (JSDisconnectedException)
+                {
+                }
+            }
+        }
 
         /// <summary>
         /// The import is tried only once, after the first render, when JS interop is available. A

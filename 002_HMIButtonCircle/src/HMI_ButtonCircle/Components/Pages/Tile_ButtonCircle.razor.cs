@@ -13,7 +13,7 @@ namespace HMI_ButtonCircle.Components.Pages
     /// Round push-button tile positioned absolutely on the page; parameter strings are inserted
     /// into CSS and inline script without escaping.
     /// </summary>
-    public class Tile_ButtonCircle : ComponentBase
+    public class Tile_ButtonCircle : ComponentBase, IAsyncDisposable
     {
         private IJSObjectReference module;
 
@@ -64,6 +64,24 @@ namespace HMI_ButtonCircle.Components.Pages
             // The reported Zindex is always 12, not the TileZindex parameter; Value is boxed from
             // the string.
             await OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, (object)TileValue, 12));
+        }
+
+        /// <summary>
+        /// Releases the imported script module when the tile leaves the page; once the circuit is gone
+        /// there is nothing to release.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            if (module != null)
+            {
+                try
+                {
+                    await module.DisposeAsync();
+                }
+                catch (JSDisconnectedException)
+                {
+                }
+            }
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)

@@ -12,7 +12,7 @@ namespace HMI_TextBoxSingle.Components.Pages;
 /// Tile with a text box and a button; a click parses the text as TileInputDataType and, on success,
 /// raises OnClick.
 /// </summary>
-public class Tile_TextBoxSingle : ComponentBase
+public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
 {
     [Parameter] public int TileButtonType { get; set; }
 
@@ -312,6 +312,24 @@ public class Tile_TextBoxSingle : ComponentBase
         }
 
         return LocalValue;
+    }
+
+    /// <summary>
+    /// Releases the imported script module when the tile leaves the page; once the circuit is gone
+    /// there is nothing to release.
+    /// </summary>
+    public async ValueTask DisposeAsync()
+    {
+        if (module != null)
+        {
+            try
+            {
+                await module.DisposeAsync();
+            }
+            catch (JSDisconnectedException)
+            {
+            }
+        }
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
