@@ -125,9 +125,15 @@ namespace HmiTests
 
         public FakeHost(Action<NamedPipeServerStream> serveIn, Action<NamedPipeServerStream> serveOut)
         {
-            Served = Task.WhenAll(Task.Run(() => { pipeIn.WaitForConnection(); serveIn(pipeIn); }), Task.Run(() => { pipeOut.WaitForConnection(); serveOut(pipeOut); }));
+            // Own threads, so that an answer does not wait for the thread pool longer than the client's 1 s read timeout.
+            Served = Task.WhenAll(Serve(pipeIn, serveIn), Serve(pipeOut, serveOut));
             Assert.Equal(0u, Client.Open());
             Assert.Equal(0u, Client.Connect(10000));
+        }
+
+        private static Task Serve(NamedPipeServerStream pipe, Action<NamedPipeServerStream> serve)
+        {
+            return Task.Factory.StartNew(() => { pipe.WaitForConnection(); serve(pipe); }, TaskCreationOptions.LongRunning);
         }
 
         public static byte[] Ack(ushort msgNo, uint status)
