@@ -19,7 +19,7 @@ namespace EgBoot
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.終了ToolStripMenuItemEnd = new System.Windows.Forms.ToolStripMenuItem();
+            this.終了ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.label1 = new System.Windows.Forms.Label();
             this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -34,16 +34,16 @@ namespace EgBoot
             // contextMenuStrip1
             // 
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.終了ToolStripMenuItemEnd});
+            this.終了ToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(99, 26);
             // 
-            // 終了ToolStripMenuItemEnd
+            // 終了ToolStripMenuItem
             // 
-            this.終了ToolStripMenuItemEnd.Name = "終了ToolStripMenuItemEnd";
-            this.終了ToolStripMenuItemEnd.Size = new System.Drawing.Size(98, 22);
-            this.終了ToolStripMenuItemEnd.Text = "終了";
-            this.終了ToolStripMenuItemEnd.Click += new System.EventHandler(this.終了ToolStripMenuItem_Click);
+            this.終了ToolStripMenuItem.Name = "終了ToolStripMenuItem";
+            this.終了ToolStripMenuItem.Size = new System.Drawing.Size(98, 22);
+            this.終了ToolStripMenuItem.Text = "終了";
+            this.終了ToolStripMenuItem.Click += new System.EventHandler(this.終了ToolStripMenuItem_Click);
             // 
             // label1
             // 
@@ -72,7 +72,7 @@ namespace EgBoot
 
         private System.Windows.Forms.NotifyIcon notifyIcon1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem 終了ToolStripMenuItemEnd;
+        private System.Windows.Forms.ToolStripMenuItem 終了ToolStripMenuItem;
         private System.Windows.Forms.Label label1;
     }
 }

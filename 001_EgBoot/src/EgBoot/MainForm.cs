@@ -86,8 +86,7 @@ namespace EgBoot
                 }
 
 
-                edge_API.EDGECONFIG cfg = new edge_API.EDGECONFIG();
-                cfg = EGAPI.EDGE_CONFIG_DEFAULT;
+                edge_API.EDGECONFIG cfg = EGAPI.EDGE_CONFIG_DEFAULT;
                 cfg.bReadXmlF = 0;
                 // Stop and reconfiguration messages from the runtime arrive through
                 // UserMessageHandler.
@@ -188,8 +187,6 @@ namespace EgBoot
         {
             try
             {
-                int returnV = 0;
-
                 // Unlisted message numbers return 0. Any exception thrown while dispatching
                 // returns -1.
                 switch (messNo)
@@ -203,7 +200,7 @@ namespace EgBoot
                         ConvertXml2ObjAsync(senderName, paramArray);
                         break;
                 }
-                return returnV;
+                return 0;
             }
             catch (Exception ex)
             {
