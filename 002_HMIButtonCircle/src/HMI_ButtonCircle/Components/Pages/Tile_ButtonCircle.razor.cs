@@ -17,7 +17,7 @@ namespace HMI_ButtonCircle.Components.Pages
     {
         private IJSObjectReference module;
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "div");
             // Top, left and z-index are used verbatim, so callers must pass CSS values with units,
@@ -31,7 +31,7 @@ namespace HMI_ButtonCircle.Components.Pages
             // Restores the normal background on leave; the hover colour is passed again as the
             // first argument.
             __builder.AddAttribute(5, "onmouseout", "HMI_ButtonCircle.resetBackgroundColor(this, '" + TileBackColorOver + "','" + TileBackColor + "')");
-            __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(6, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new System.Func<global::System.Threading.Tasks.Task>(ButtonClick)));
+            __builder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ButtonClick));
             __builder.AddContent(7, TileText);
             __builder.CloseElement();
             __builder.CloseElement();
@@ -63,7 +63,7 @@ namespace HMI_ButtonCircle.Components.Pages
         {
             // The reported Zindex is always 12, not the TileZindex parameter; Value is boxed from
             // the string.
-            await OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, (object)TileValue, 12));
+            await OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, TileValue, 12));
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace HMI_ButtonRect.Components.Pages
             // imports.
             __builder.AddAttribute(4, "onmouseover", "HMI_ButtonCircle.changeBackgroundColor(this, '" + TileBackColorOver + "','" + TileBackColorOver + "')");
             __builder.AddAttribute(5, "onmouseout", "HMI_ButtonCircle.resetBackgroundColor(this, '" + TileBackColorOver + "','" + TileBackColor + "')");
-            __builder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, (object)TileValue, 12))));
+            __builder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, TileValue, 12))));
             __builder.AddContent(7, TileText);
             __builder.CloseElement();
             __builder.CloseElement();
