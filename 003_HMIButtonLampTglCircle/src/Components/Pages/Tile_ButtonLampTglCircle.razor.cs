@@ -57,8 +57,7 @@ public partial class Tile_ButtonLampTglCircle : ComponentBase, IAsyncDisposable
     {
         // The z-index slot is sent as the fixed value 12, not TileZindex; TileValue is boxed as an
         // object string.
-        var tileInfo = (TileComponent, TileTag, TileText, TileButtonType, TileValue, 12);
-        await OnClick.InvokeAsync(tileInfo);
+        await OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, TileValue, 12));
     }
 
 
