@@ -24,7 +24,7 @@ namespace EgShDown
             {
                 edge_API eg = new edge_API();
 
-                eg.EgMailboxSendSC(targetservicename, "", 101, null);
+                eg.EgMailboxSendSC(targetservicename, "", (int)EDGE_API.ServiceResult.StopRequest, null);
 
                 return true;
             }
@@ -41,26 +41,24 @@ namespace EgShDown
             {
                 XmlSerializer mySerializer = new
                 XmlSerializer(typeof(ArrayList));
-                ArrayList o;
+                ArrayList serviceNames;
 
                 // The path is relative, so the file is looked up in the current working directory,
                 // not beside the executable.
                 using (StreamReader stRd = new StreamReader("EgShDown.xml", Encoding.UTF8))
                 {
-                    using (XmlReader xmLRd = XmlReader.Create(stRd))
+                    using (XmlReader xmlRd = XmlReader.Create(stRd))
                     {
-                        o = (ArrayList)mySerializer.Deserialize(xmLRd);
+                        serviceNames = (ArrayList)mySerializer.Deserialize(xmlRd);
                     }
                 }
 
                 // Each entry is taken as text, so one of another type does not stop the remaining
                 // shutdowns.
-                foreach (var targetservicename in o)
+                foreach (var targetservicename in serviceNames)
                 {
                     EgServiceShutdown(Convert.ToString(targetservicename));
                 }
-            
-                return;
             }
             catch (Exception ex)
             {
