@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace HMI_ButtonLinkRect
 {
-    public class Component1 : Microsoft.AspNetCore.Components.ComponentBase
+    public class Component1 : ComponentBase
     {
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {

@@ -9,7 +9,7 @@ namespace HMI_ButtonLinkRect
     /// Holds no members of its own; it only carries the namespace imports shared by the library's
     /// components.
     /// </summary>
-    public class _Imports : Microsoft.AspNetCore.Components.ComponentBase
+    public class _Imports : ComponentBase
     {
     }
 }

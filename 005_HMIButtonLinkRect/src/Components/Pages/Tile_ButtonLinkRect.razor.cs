@@ -7,7 +7,7 @@ using Microsoft.JSInterop;
 
 namespace HMI_ButtonLinkRect.Components.Pages
 {
-    public class Tile_ButtonLinkRect : Microsoft.AspNetCore.Components.ComponentBase, IAsyncDisposable
+    public class Tile_ButtonLinkRect : ComponentBase, IAsyncDisposable
     {
         [Inject] private NavigationManager NavigationManager { get; set; }
         [Inject] private IJSRuntime JSRuntime { get; set; }
@@ -52,7 +52,7 @@ namespace HMI_ButtonLinkRect.Components.Pages
                 "\r\n       border-radius: 10px;" +
                 "\r\n       box-shadow: 0 5px 0 0 #000000;" +
                 "\r\n       margin: 10px;");
-            // Inline handlers need window.HMI_ByttonLinkRect, which only exists after the module
+            // Inline handlers need window.HMI_ButtonLinkRect, which only exists after the module
             // script below has run.
             builder.AddAttribute(4, "onmouseover", $"HMI_ButtonLinkRect.changeBackgroundColor(this, '{TileBackColorOver}','{TileBackColorOver}')");
             builder.AddAttribute(5, "onmouseout", $"HMI_ButtonLinkRect.resetBackgroundColor(this, '{TileBackColorOver}','{TileBackColor}')");
