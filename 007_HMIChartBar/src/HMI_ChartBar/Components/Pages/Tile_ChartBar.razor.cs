@@ -110,13 +110,13 @@ public class Tile_ChartBar : ComponentBase
     /// </summary>
     private string PrevChartString = "";
 
-    public class CharOnetData
+    public class ChartOneData
     {
         public List<string> Time { get; set; }
         public List<float> Temp1 { get; set; }
         public List<float> Temp2 { get; set; }
         public List<float> Data { get; set; }
-        public CharOnetData()
+        public ChartOneData()
         {
             Time = new List<string>();
             Temp1 = new List<float>();
@@ -337,12 +337,12 @@ public class Tile_ChartBar : ComponentBase
         chartModel.data.datasets = listDataset.ToArray();
         // The JSON is rebuilt on every call, and the unchanged comparison below is what limits
         // calls into JavaScript.
-        var Json = JsonSerializer.Serialize(chartModel);
-        if (PrevChartString != Json)
+        var json = JsonSerializer.Serialize(chartModel);
+        if (PrevChartString != json)
         {
             // Updated before the call, so if renderChart fails the same JSON is not sent again.
-            PrevChartString = Json;
-            await JSRuntime.InvokeAsync<string>("renderChart", Json, TileChartId);
+            PrevChartString = json;
+            await JSRuntime.InvokeAsync<string>("renderChart", json, TileChartId);
         }
     }
 }
