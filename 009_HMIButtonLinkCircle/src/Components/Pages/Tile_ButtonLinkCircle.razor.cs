@@ -21,7 +21,7 @@ namespace HMI_ButtonLinkCircle.Components.Pages
             // value containing a quote breaks the handler.
             __builder.AddAttribute(4, "onmouseover", "HMI_ButtonLinkCircle.changeBackgroundColor(this, '" + TileBackColorOver + "','" + TileBackColorOver + "')");
             __builder.AddAttribute(5, "onmouseout", "HMI_ButtonLinkCircle.resetBackgroundColor(this, '" + TileBackColorOver + "','" + TileBackColor + "')");
-            __builder.AddAttribute<MouseEventArgs>(6, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<MouseEventArgs>((object)this, new System.Func<System.Threading.Tasks.Task>(ButtonClick)));
+            __builder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ButtonClick));
             __builder.AddContent(7, TileText);
             __builder.CloseElement();
             __builder.CloseElement();
@@ -88,9 +88,8 @@ namespace HMI_ButtonLinkCircle.Components.Pages
         private async Task ButtonClick()
         {
             // The sixth tuple element is always 12 for this tile type.
-            var list = (TileComponent, TileTag, TileText, TileButtonType, TileValue, 12);
             // 親コンポーネントにイベント通知
-            await OnClick.InvokeAsync((list.TileComponent, list.TileTag, list.TileText, list.TileButtonType, list.TileValue, list.Item6));
+            await OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, TileValue, 12));
 
             // パスの設定
             switch (TileOpenInNewPage)
