@@ -1,6 +1,6 @@
 namespace HMI_Frame;
-using global::System;
-using global::System.Threading.Tasks;
+using System;
+using System.Threading.Tasks;
 using Microsoft.JSInterop;
 public class ExampleJsInterop : IAsyncDisposable
 {
