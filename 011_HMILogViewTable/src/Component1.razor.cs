@@ -2,8 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 
-#pragma warning disable CA1506
-
 namespace HMI_LogViewTable
 {
     /// <summary>
