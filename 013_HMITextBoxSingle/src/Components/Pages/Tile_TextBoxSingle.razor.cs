@@ -147,17 +147,14 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
         {
             // Sends the data type with the value so the host knows which boxed type LocalValue
             // holds, for example 3 as byte or as int.
-            var eventData = (TileComponent, TileTag, TileText, TileButtonType, LocalValue, (int)TileInputDataType);
-
-            await OnClick.InvokeAsync(eventData);
+            await OnClick.InvokeAsync((TileComponent, TileTag, TileText, TileButtonType, LocalValue, (int)TileInputDataType));
         }
     }
 
     private object? ValidateInput()
     {
-        // This local hides the field of the same name. The field is set only from the return value
-        // in ButtonClick.
-        object? LocalValue = null;
+        // The field LocalValue is set only from the return value in ButtonClick.
+        object? parsedValue = null;
 
         // Clears any earlier error so a valid entry removes the message on the next render.
         ErrorMessage = "";
@@ -175,7 +172,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                         ErrorMessage = "Boolean型の値を入力してください";
                     } else
                     {
-                        LocalValue = booleanValue;
+                        parsedValue = booleanValue;
                     }
                     break;
                 case egTagDataType.CHAR:
@@ -188,7 +185,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = sbyteValue;
+                        parsedValue = sbyteValue;
                     }
                     break;
                 case egTagDataType.BYTE:
@@ -201,7 +198,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = byteValue;
+                        parsedValue = byteValue;
                     }
                     break;
                 case egTagDataType.SHORT:
@@ -212,7 +209,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = shortValue;
+                        parsedValue = shortValue;
                     }
                     break;
                 case egTagDataType.USHORT:
@@ -223,7 +220,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = ushortValue;
+                        parsedValue = ushortValue;
                     }
                     break;
                 case egTagDataType.INT:
@@ -234,7 +231,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = intValue;
+                        parsedValue = intValue;
                     }
                     break;
                 case egTagDataType.UINT:
@@ -245,7 +242,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = uintValue;
+                        parsedValue = uintValue;
                     }
                     break;
                 case egTagDataType.LONG:
@@ -256,7 +253,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = longValue;
+                        parsedValue = longValue;
                     }
                     break;
                 case egTagDataType.ULONG:
@@ -267,7 +264,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = ulongValue;
+                        parsedValue = ulongValue;
                     }
                     break;
                 case egTagDataType.FLOAT:
@@ -280,7 +277,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = floatValue;
+                        parsedValue = floatValue;
                     }
                     break;
                 case egTagDataType.DOUBLE:
@@ -291,12 +288,12 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                     }
                     else
                     {
-                        LocalValue = doubleValue;
+                        parsedValue = doubleValue;
                     }
                     break;
                 case egTagDataType.STRING:
                     // 文字列として処理
-                    LocalValue = TileInputValue;
+                    parsedValue = TileInputValue;
                     break;
                 default:
                     // 未定義の型の場合
@@ -311,7 +308,7 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
             ErrorMessage = "入力エラーが発生しました"; // 全体的なエラーメッセージ
         }
 
-        return LocalValue;
+        return parsedValue;
     }
 
     /// <summary>
@@ -350,7 +347,5 @@ public class Tile_TextBoxSingle : ComponentBase, IAsyncDisposable
                 Console.WriteLine("スクリプトのインポート失敗: " + ex.Message);
             }
         }
-
-        return;
     }
 }
