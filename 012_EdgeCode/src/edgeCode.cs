@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Diagnostics.Eventing.Reader;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
@@ -131,7 +130,7 @@ namespace EdgeCode
                 {
                     switch (messNo)
                     {
-                        case 101:	// EdgeMsg.MSG_FW_KILL
+                        case (int)EDGE_API.ServiceResult.StopRequest:	// EdgeMsg.MSG_FW_KILL
                             if (this.mInstMainClose != null)
                             {
                                 mInstMainClose();
@@ -461,7 +460,7 @@ namespace EdgeCode
                                             );
                                             if (inMsgResult == 0)
                                             {
-                                                if (this.m_clMngMsgIn.m_clReqHead.m_clHead.m_woMsgNo == 0x8001)
+                                                if (this.m_clMngMsgIn.m_clReqHead.m_clHead.m_woMsgNo == (ushort)E_HMI_MSGTYPE.E_HMI_MSGTYPE_READTAG_REQDATA)
                                                 {
                                                     enStagePipe = StagePipe.RecvReqDataReadTag;
                                                 }
@@ -531,7 +530,7 @@ namespace EdgeCode
                                             );
                                             if (inMsgResult == 0)
                                             {
-                                                if (this.m_clMngMsgIn.m_clReqHead.m_clHead.m_woMsgNo == 0x8001)
+                                                if (this.m_clMngMsgIn.m_clReqHead.m_clHead.m_woMsgNo == (ushort)E_HMI_MSGTYPE.E_HMI_MSGTYPE_READTAG_REQDATA)
                                                 {
                                                     enStagePipe = StagePipe.MakeResReadTag;
                                                 }
@@ -615,7 +614,7 @@ namespace EdgeCode
                                     {
                                         try
                                         {
-                                            this.m_clMngMsgIn.m_clResHead.UpdateHead(0x9001, (uint)this.m_clMngMsgReadTag.m_byResData.Length);
+                                            this.m_clMngMsgIn.m_clResHead.UpdateHead((ushort)E_HMI_MSGTYPE.E_HMI_MSGTYPE_READTAG_RESDATA, (uint)this.m_clMngMsgReadTag.m_byResData.Length);
                                             this.m_clMngMsgIn.m_clResHead.SerializeHead();
                                             await this.m_clPipeIn.WriteAsync(
                                                 this.m_clMngMsgIn.m_clResHead.m_byHead,
@@ -972,7 +971,7 @@ namespace EdgeCode
                                             );
                                             if (inMsgResult == 0)
                                             {
-                                                if (this.m_clMngMsgOut.m_clReqHead.m_clHead.m_woMsgNo == 0x8011)
+                                                if (this.m_clMngMsgOut.m_clReqHead.m_clHead.m_woMsgNo == (ushort)E_HMI_MSGTYPE.E_HMI_MSGTYPE_WRITETAG_REQDATA)
                                                 {
                                                     enStagePipe = StagePipe.RecvReqDataWriteTag;
                                                 }
@@ -1184,7 +1183,7 @@ namespace EdgeCode
                 }
                 else
                 {
-                    this.STATE.Mode = 2;
+                    this.STATE.Mode = EDGECONST.DEFAULT_MODE;
                 }
                 if (this.EGAPI.EgTagRead(EGCONST.PROP_MYSERV_CYCLE, ref paramObject, false) == 0)
                 {
@@ -1192,7 +1191,7 @@ namespace EdgeCode
                 }
                 else
                 {
-                    this.STATE.Cycle = 1000;
+                    this.STATE.Cycle = EDGECONST.DEFAULT_CYCLE;
                 }
                 if (this.EGAPI.EgTagRead(EGCONST.PROP_MYSERV_INPRIO, ref paramObject, false) == 0)
                 {
@@ -1200,7 +1199,7 @@ namespace EdgeCode
                 }
                 else
                 {
-                    this.STATE.InPriority = 148;
+                    this.STATE.InPriority = EDGECONST.DEFAULT_INPRIO;
                 }
                 if (this.EGAPI.EgTagRead(EGCONST.PROP_MYSERV_OUTPRIO, ref paramObject, false) == 0)
                 {
@@ -1208,7 +1207,7 @@ namespace EdgeCode
                 }
                 else
                 {
-                    this.STATE.OutPriority = 149;
+                    this.STATE.OutPriority = EDGECONST.DEFAULT_OUTPRIO;
                 }
 
                 return (0);
@@ -1261,9 +1260,7 @@ namespace EdgeCode
                 LOG("Start HMI_Serv Service");
 
                 // EdgeAPI初期化
-                edge_API.EDGECONFIG config = new edge_API.EDGECONFIG();
-
-                config = EGAPI.EDGE_CONFIG_DEFAULT;
+                edge_API.EDGECONFIG config = EGAPI.EDGE_CONFIG_DEFAULT;
                 config.mInstMessFunc = this.MsgHandler; // Callback関数登録
                 result = EGAPI.EgInit(config);
                 if (result != 0)
@@ -1462,9 +1459,9 @@ namespace EdgeCode
             public ulong StartTime = 0;
 
             public byte Mode = 0;
-            public uint Cycle = 1000;
-            public byte InPriority = 148;
-            public byte OutPriority = 149;
+            public uint Cycle = EDGECONST.DEFAULT_CYCLE;
+            public byte InPriority = EDGECONST.DEFAULT_INPRIO;
+            public byte OutPriority = EDGECONST.DEFAULT_OUTPRIO;
 
             public MYSTATE()
             {
@@ -1478,9 +1475,9 @@ namespace EdgeCode
                 StartTime = 0;
 
                 Mode = 0;
-                Cycle = 1000;
-                InPriority = 148;
-                OutPriority = 149;
+                Cycle = EDGECONST.DEFAULT_CYCLE;
+                InPriority = EDGECONST.DEFAULT_INPRIO;
+                OutPriority = EDGECONST.DEFAULT_OUTPRIO;
             }
         }
         #endregion
