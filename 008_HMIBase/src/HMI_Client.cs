@@ -1,18 +1,11 @@
 using HMI_Container;
-using System.Data.Common;
 using System.IO.Pipes;
-using System.Runtime;
-using System.Runtime.ConstrainedExecution;
-using System.Security.Cryptography;
-using System.Text.Json;
 
 #region 親プロセスより情報取得クラス
 
 // Namespace
 namespace HMI_Base
 {
-    using System.IO.Pipes;
-
     /// <summary>
     /// Client side of the pipe link to the host process. Reads go over the "in" pipe and writes
     /// over the "out" pipe. Every call reports its result through m_dwLastErr and m_srLastMsg,
@@ -484,7 +477,7 @@ namespace HMI_Base
         private void EntryReqReadTag(ref uint dwRet, ref string srMsg)
         {
             uint dwSend = 0;
-            string srSEntMsg = "";
+            string srSendMsg = "";
             int inJudge = 0;
             dwRet = 0;
             srMsg = "";
@@ -503,12 +496,12 @@ namespace HMI_Base
 
 
             // **REQ データ送信：Head
-            WritePipe(ref m_clPipeIn, m_clMngMsgIn.m_clReqHead.m_byHead, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqReadTag Head]" + srSEntMsg; return; }
+            WritePipe(ref m_clPipeIn, m_clMngMsgIn.m_clReqHead.m_byHead, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqReadTag Head]" + srSendMsg; return; }
 
             // **REQ データ受信：Head Ack
-            ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clReqHeadAck.m_byAck, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqReadTag HeadAck]" + srSEntMsg; return; }
+            ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clReqHeadAck.m_byAck, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqReadTag HeadAck]" + srSendMsg; return; }
 
             // ReadReqHeadAck デシリアライズ
             m_clMngMsgIn.m_clReqHeadAck.DeserializeAck();
@@ -526,14 +519,14 @@ namespace HMI_Base
             }
 
             // **REQ データ送信：Data
-            WritePipe(ref m_clPipeIn, m_clMngMsgReadTag.m_byReqData, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqReadTag Data]" + srSEntMsg; return; }
+            WritePipe(ref m_clPipeIn, m_clMngMsgReadTag.m_byReqData, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqReadTag Data]" + srSendMsg; return; }
 
 
 
             // *REQ データ受信：Data Ack
-            ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clReqDataAck.m_byAck, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqReadTag DataAck]" + srSEntMsg; return; }
+            ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clReqDataAck.m_byAck, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqReadTag DataAck]" + srSendMsg; return; }
 
             // ReqDataAck デシリアライズ
             m_clMngMsgIn.m_clReqDataAck.DeserializeAck();
@@ -566,9 +559,9 @@ namespace HMI_Base
             }
             else
             {
-                ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clResHead.m_byHead, ref dwSend, ref srSEntMsg);
+                ReadPipe(ref m_clPipeIn, ref m_clMngMsgIn.m_clResHead.m_byHead, ref dwSend, ref srSendMsg);
             }
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Head]" + srSEntMsg; return; }
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Head]" + srSendMsg; return; }
 
             // ReadResHead デシリアライズ
             m_clMngMsgIn.m_clResHead.DeserializeHead();
@@ -583,19 +576,19 @@ namespace HMI_Base
             m_clMngMsgIn.m_clResHeadAck.SerializeAck();
 
             // RES データ送信：Head Ack
-            WritePipe(ref m_clPipeIn, m_clMngMsgIn.m_clResHeadAck.m_byAck, ref dwSend, ref srSEntMsg);
+            WritePipe(ref m_clPipeIn, m_clMngMsgIn.m_clResHeadAck.m_byAck, ref dwSend, ref srSendMsg);
             // The ack is sent first and the judge is checked afterwards, so a rejected head still
             // reaches the host. A judge error takes priority over a send error.
             if (inJudge != 0) { dwRet = (uint)inJudge; srMsg = "[Judge ReqReadTag HeadAck] ErrCode[" + dwRet.ToString() + "]"; return; }
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag HeadAck]" + srSEntMsg; return; }
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag HeadAck]" + srSendMsg; return; }
 
             //
             // *RES データ受信：Data
             //
 
             // RES データ受信：Data
-            ReadPipe(ref m_clPipeIn, ref m_clMngMsgReadTag.m_byResData, ref dwSend, ref srSEntMsg, (int)m_clMngMsgIn.m_clResHead.m_clHead.m_dwDataSize);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Data]" + srSEntMsg; return; }
+            ReadPipe(ref m_clPipeIn, ref m_clMngMsgReadTag.m_byResData, ref dwSend, ref srSendMsg, (int)m_clMngMsgIn.m_clResHead.m_clHead.m_dwDataSize);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Data]" + srSendMsg; return; }
 
             // ReadResData デシリアライズ
             m_clMngMsgReadTag.DeserializeResData();
@@ -607,8 +600,8 @@ namespace HMI_Base
             m_clMngMsgIn.m_clResDataAck.SerializeAck();
 
             // RES データ送信：Data
-            WritePipe(ref m_clPipeIn, m_clMngMsgIn.m_clResDataAck.m_byAck, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag DataAck]" + srSEntMsg; return; }
+            WritePipe(ref m_clPipeIn, m_clMngMsgIn.m_clResDataAck.m_byAck, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag DataAck]" + srSendMsg; return; }
         }
     
 
@@ -618,17 +611,17 @@ namespace HMI_Base
         private void EntryResReadTag(ref uint dwRet, ref string srMsg)
         {
             uint dwSend = 0;
-            string srSEntMsg = "";
+            string srSendMsg = "";
             dwRet = 0;
             srMsg = "";
 
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Head]" + srSEntMsg; return; }
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Head]" + srSendMsg; return; }
 
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag HeadAck]" + srSEntMsg; return; }
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag HeadAck]" + srSendMsg; return; }
 
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Data]" + srSEntMsg; return; }
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ResReadTag Data]" + srSendMsg; return; }
 
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag DataAck]" + srSEntMsg; return; }
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ResReadTag DataAck]" + srSendMsg; return; }
         }
 
         /// <summary>
@@ -667,7 +660,7 @@ namespace HMI_Base
         private void EntryReqWriteTag(ref uint dwRet, ref string srMsg)
         {
             uint dwSend = 0;
-            string srSEntMsg = "";
+            string srSendMsg = "";
             int inJudge = 0;
             dwRet = 0;
             srMsg = "";
@@ -684,12 +677,12 @@ namespace HMI_Base
 
 
             // **REQ データ送信：Head
-            WritePipe(ref m_clPipeOut, m_clMngMsgOut.m_clReqHead.m_byHead, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqWriteTag Head]" + srSEntMsg; return; }
+            WritePipe(ref m_clPipeOut, m_clMngMsgOut.m_clReqHead.m_byHead, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqWriteTag Head]" + srSendMsg; return; }
 
             // **REQ データ受信：Head Ack
-            ReadPipe(ref m_clPipeOut, ref m_clMngMsgOut.m_clReqHeadAck.m_byAck, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqWriteTag HeadAck]" + srSEntMsg; return; }
+            ReadPipe(ref m_clPipeOut, ref m_clMngMsgOut.m_clReqHeadAck.m_byAck, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqWriteTag HeadAck]" + srSendMsg; return; }
 
             // ReadReqHeadAck デシリアライズ
             m_clMngMsgOut.m_clReqHeadAck.DeserializeAck();
@@ -705,12 +698,12 @@ namespace HMI_Base
             }
 
             // **REQ データ送信：Data
-            WritePipe(ref m_clPipeOut, m_clMngMsgWriteTag.m_byReqData, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqWriteTag Data]" + srSEntMsg; return; }
+            WritePipe(ref m_clPipeOut, m_clMngMsgWriteTag.m_byReqData, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Send ReqWriteTag Data]" + srSendMsg; return; }
 
             // *REQ データ受信：Data Ack
-            ReadPipe(ref m_clPipeOut, ref m_clMngMsgOut.m_clReqDataAck.m_byAck, ref dwSend, ref srSEntMsg);
-            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqWriteTag DataAck]" + srSEntMsg; return; }
+            ReadPipe(ref m_clPipeOut, ref m_clMngMsgOut.m_clReqDataAck.m_byAck, ref dwSend, ref srSendMsg);
+            if (dwSend != 0) { dwRet = dwSend; srMsg = "[Recv ReqWriteTag DataAck]" + srSendMsg; return; }
 
             // ReqDataAck デシリアライズ
             m_clMngMsgOut.m_clReqDataAck.DeserializeAck();

@@ -18,7 +18,7 @@ namespace HMI_Base
         {
             // The ref target is always replaced, so whatever the caller passed in is discarded. If
             // the file cannot be loaded, the caller ends up holding null.
-            hmiButtonCircleGreenXml = LoadFromXml<HMI_ButtonCircleGreen_Xml>(folderName + "/HMI_ButtonCircleGreen.xml") as HMI_ButtonCircleGreen_Xml;
+            hmiButtonCircleGreenXml = LoadFromXml<HMI_ButtonCircleGreen_Xml>(folderName + "/HMI_ButtonCircleGreen.xml");
             // A file that deserializes but has no list element leaves the object in place with
             // nothing to style.
             if (hmiButtonCircleGreenXml != null && hmiButtonCircleGreenXml.HMI_ButtonCircleGreens != null)
@@ -35,7 +35,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonCircleRed_Xml(string folderName, ref HMI_ButtonCircleRed_Xml hmiButtonCircleRedXml)
         {
-            hmiButtonCircleRedXml = LoadFromXml<HMI_ButtonCircleRed_Xml>(folderName + "/HMI_ButtonCircleRed.xml") as HMI_ButtonCircleRed_Xml;
+            hmiButtonCircleRedXml = LoadFromXml<HMI_ButtonCircleRed_Xml>(folderName + "/HMI_ButtonCircleRed.xml");
             if (hmiButtonCircleRedXml != null && hmiButtonCircleRedXml.HMI_ButtonCircleReds != null)
             {
                 foreach (var item in hmiButtonCircleRedXml.HMI_ButtonCircleReds)
@@ -50,7 +50,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonCircleRoyalblue_Xml(string folderName, ref HMI_ButtonCircleRoyalblue_Xml hmiButtonCircleRoyalblueXml)
         {
-            hmiButtonCircleRoyalblueXml = LoadFromXml<HMI_ButtonCircleRoyalblue_Xml>(folderName + "/HMI_ButtonCircleRoyalblue.xml") as HMI_ButtonCircleRoyalblue_Xml;
+            hmiButtonCircleRoyalblueXml = LoadFromXml<HMI_ButtonCircleRoyalblue_Xml>(folderName + "/HMI_ButtonCircleRoyalblue.xml");
             if (hmiButtonCircleRoyalblueXml != null && hmiButtonCircleRoyalblueXml.HMI_ButtonCircleRoyalblues != null)
             {
                 foreach (var item in hmiButtonCircleRoyalblueXml.HMI_ButtonCircleRoyalblues)
@@ -64,7 +64,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonCircleOrange_Xml(string folderName, ref HMI_ButtonCircleOrange_Xml hmiButtonCircleOrangeXml)
         {
-            hmiButtonCircleOrangeXml = LoadFromXml<HMI_ButtonCircleOrange_Xml>(folderName + "/HMI_ButtonCircleOrange.xml") as HMI_ButtonCircleOrange_Xml;
+            hmiButtonCircleOrangeXml = LoadFromXml<HMI_ButtonCircleOrange_Xml>(folderName + "/HMI_ButtonCircleOrange.xml");
             if (hmiButtonCircleOrangeXml != null && hmiButtonCircleOrangeXml.HMI_ButtonCircleOranges != null)
             {
                 foreach (var item in hmiButtonCircleOrangeXml.HMI_ButtonCircleOranges)
@@ -79,7 +79,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonCircleDarkblueOver_Xml(string folderName, ref HMI_ButtonCircleDarkblueOver_Xml hmiButtonCircleDarkblueOverXml)
         {
-            hmiButtonCircleDarkblueOverXml = LoadFromXml<HMI_ButtonCircleDarkblueOver_Xml>(folderName + "/HMI_ButtonCircleDarkblueOver.xml") as HMI_ButtonCircleDarkblueOver_Xml;
+            hmiButtonCircleDarkblueOverXml = LoadFromXml<HMI_ButtonCircleDarkblueOver_Xml>(folderName + "/HMI_ButtonCircleDarkblueOver.xml");
             if (hmiButtonCircleDarkblueOverXml != null && hmiButtonCircleDarkblueOverXml.HMI_ButtonCircleDarkblueOvers != null)
             {
                 foreach (var item in hmiButtonCircleDarkblueOverXml.HMI_ButtonCircleDarkblueOvers)
@@ -102,7 +102,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ButtonLampTglCircleGreen_Xml(string folderName, ref HMI_ButtonLampTglCircleGreen_Xml hmiButtonLampTglCircleGreenXml)
         {
-            hmiButtonLampTglCircleGreenXml = LoadFromXml<HMI_ButtonLampTglCircleGreen_Xml>(folderName + "/HMI_ButtonLampTglCircleGreen.xml") as HMI_ButtonLampTglCircleGreen_Xml;
+            hmiButtonLampTglCircleGreenXml = LoadFromXml<HMI_ButtonLampTglCircleGreen_Xml>(folderName + "/HMI_ButtonLampTglCircleGreen.xml");
             if (hmiButtonLampTglCircleGreenXml != null && hmiButtonLampTglCircleGreenXml.HMI_ButtonLampTglCircleGreens != null)
             {
                 foreach (var item in hmiButtonLampTglCircleGreenXml.HMI_ButtonLampTglCircleGreens)
@@ -123,7 +123,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLampTglCircleRed_Xml(string folderName, ref HMI_ButtonLampTglCircleRed_Xml hmiButtonLampTglCircleRedXml)
         {
-            hmiButtonLampTglCircleRedXml = LoadFromXml<HMI_ButtonLampTglCircleRed_Xml>(folderName + "/HMI_ButtonLampTglCircleRed.xml") as HMI_ButtonLampTglCircleRed_Xml;
+            hmiButtonLampTglCircleRedXml = LoadFromXml<HMI_ButtonLampTglCircleRed_Xml>(folderName + "/HMI_ButtonLampTglCircleRed.xml");
             if (hmiButtonLampTglCircleRedXml != null && hmiButtonLampTglCircleRedXml.HMI_ButtonLampTglCircleReds != null)
             {
                 foreach (var item in hmiButtonLampTglCircleRedXml.HMI_ButtonLampTglCircleReds)
@@ -141,7 +141,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLampTglCircleBlue_Xml(string folderName, ref HMI_ButtonLampTglCircleBlue_Xml hmiButtonLampTglCircleBlueXml)
         {
-            hmiButtonLampTglCircleBlueXml = LoadFromXml<HMI_ButtonLampTglCircleBlue_Xml>(folderName + "/HMI_ButtonLampTglCircleBlue.xml") as HMI_ButtonLampTglCircleBlue_Xml;
+            hmiButtonLampTglCircleBlueXml = LoadFromXml<HMI_ButtonLampTglCircleBlue_Xml>(folderName + "/HMI_ButtonLampTglCircleBlue.xml");
             if (hmiButtonLampTglCircleBlueXml != null && hmiButtonLampTglCircleBlueXml.HMI_ButtonLampTglCircleBlues != null)
             {
                 foreach (var item in hmiButtonLampTglCircleBlueXml.HMI_ButtonLampTglCircleBlues)
@@ -165,7 +165,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ButtonLampTglRectGreen_Xml(string folderName, ref HMI_ButtonLampTglRectGreen_Xml hmiButtonLampTglRectGreenXml)
         {
-            hmiButtonLampTglRectGreenXml = LoadFromXml<HMI_ButtonLampTglRectGreen_Xml>(folderName + "/HMI_ButtonLampTglRectGreen.xml") as HMI_ButtonLampTglRectGreen_Xml;
+            hmiButtonLampTglRectGreenXml = LoadFromXml<HMI_ButtonLampTglRectGreen_Xml>(folderName + "/HMI_ButtonLampTglRectGreen.xml");
             if (hmiButtonLampTglRectGreenXml != null && hmiButtonLampTglRectGreenXml.HMI_ButtonLampTglRectGreens != null)
             {
                 foreach (var item in hmiButtonLampTglRectGreenXml.HMI_ButtonLampTglRectGreens)
@@ -183,7 +183,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLampTglRectRed_Xml(string folderName, ref HMI_ButtonLampTglRectRed_Xml hmiButtonLampTglRectRedXml)
         {
-            hmiButtonLampTglRectRedXml = LoadFromXml<HMI_ButtonLampTglRectRed_Xml>(folderName + "/HMI_ButtonLampTglRectRed.xml") as HMI_ButtonLampTglRectRed_Xml;
+            hmiButtonLampTglRectRedXml = LoadFromXml<HMI_ButtonLampTglRectRed_Xml>(folderName + "/HMI_ButtonLampTglRectRed.xml");
             if (hmiButtonLampTglRectRedXml != null && hmiButtonLampTglRectRedXml.HMI_ButtonLampTglRectReds != null)
             {
                 foreach (var item in hmiButtonLampTglRectRedXml.HMI_ButtonLampTglRectReds)
@@ -199,7 +199,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLampTglRectBlue_Xml(string folderName, ref HMI_ButtonLampTglRectBlue_Xml hmiButtonLampTglRectBlueXml)
         {
-            hmiButtonLampTglRectBlueXml = LoadFromXml<HMI_ButtonLampTglRectBlue_Xml>(folderName + "/HMI_ButtonLampTglRectBlue.xml") as HMI_ButtonLampTglRectBlue_Xml;
+            hmiButtonLampTglRectBlueXml = LoadFromXml<HMI_ButtonLampTglRectBlue_Xml>(folderName + "/HMI_ButtonLampTglRectBlue.xml");
             if (hmiButtonLampTglRectBlueXml != null && hmiButtonLampTglRectBlueXml.HMI_ButtonLampTglRectBlues != null)
             {
                 foreach (var item in hmiButtonLampTglRectBlueXml.HMI_ButtonLampTglRectBlues)
@@ -221,7 +221,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ButtonLinkCircleGreen_Xml(string folderName, ref HMI_ButtonLinkCircleGreen_Xml hmiButtonLinkCircleGreenXml)
         {
-            hmiButtonLinkCircleGreenXml = LoadFromXml<HMI_ButtonLinkCircleGreen_Xml>(folderName + "/HMI_ButtonLinkCircleGreen.xml") as HMI_ButtonLinkCircleGreen_Xml;
+            hmiButtonLinkCircleGreenXml = LoadFromXml<HMI_ButtonLinkCircleGreen_Xml>(folderName + "/HMI_ButtonLinkCircleGreen.xml");
             if (hmiButtonLinkCircleGreenXml != null && hmiButtonLinkCircleGreenXml.HMI_ButtonLinkCircleGreens != null)
             {
                 foreach (var item in hmiButtonLinkCircleGreenXml.HMI_ButtonLinkCircleGreens)
@@ -236,7 +236,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkCircleRed_Xml(string folderName, ref HMI_ButtonLinkCircleRed_Xml hmiButtonLinkCircleRedXml)
         {
-            hmiButtonLinkCircleRedXml = LoadFromXml<HMI_ButtonLinkCircleRed_Xml>(folderName + "/HMI_ButtonLinkCircleRed.xml") as HMI_ButtonLinkCircleRed_Xml;
+            hmiButtonLinkCircleRedXml = LoadFromXml<HMI_ButtonLinkCircleRed_Xml>(folderName + "/HMI_ButtonLinkCircleRed.xml");
             if (hmiButtonLinkCircleRedXml != null && hmiButtonLinkCircleRedXml.HMI_ButtonLinkCircleReds != null)
             {
                 foreach (var item in hmiButtonLinkCircleRedXml.HMI_ButtonLinkCircleReds)
@@ -249,7 +249,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkCircleRoyalblue_Xml(string folderName, ref HMI_ButtonLinkCircleRoyalblue_Xml hmiButtonLinkCircleRoyalblueXml)
         {
-            hmiButtonLinkCircleRoyalblueXml = LoadFromXml<HMI_ButtonLinkCircleRoyalblue_Xml>(folderName + "/HMI_ButtonLinkCircleRoyalblue.xml") as HMI_ButtonLinkCircleRoyalblue_Xml;
+            hmiButtonLinkCircleRoyalblueXml = LoadFromXml<HMI_ButtonLinkCircleRoyalblue_Xml>(folderName + "/HMI_ButtonLinkCircleRoyalblue.xml");
             if (hmiButtonLinkCircleRoyalblueXml != null && hmiButtonLinkCircleRoyalblueXml.HMI_ButtonLinkCircleRoyalblues != null)
             {
                 foreach (var item in hmiButtonLinkCircleRoyalblueXml.HMI_ButtonLinkCircleRoyalblues)
@@ -262,7 +262,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkCircleOrange_Xml(string folderName, ref HMI_ButtonLinkCircleOrange_Xml hmiButtonLinkCircleOrangeXml)
         {
-            hmiButtonLinkCircleOrangeXml = LoadFromXml<HMI_ButtonLinkCircleOrange_Xml>(folderName + "/HMI_ButtonLinkCircleOrange.xml") as HMI_ButtonLinkCircleOrange_Xml;
+            hmiButtonLinkCircleOrangeXml = LoadFromXml<HMI_ButtonLinkCircleOrange_Xml>(folderName + "/HMI_ButtonLinkCircleOrange.xml");
             if (hmiButtonLinkCircleOrangeXml != null && hmiButtonLinkCircleOrangeXml.HMI_ButtonLinkCircleOranges != null)
             {
                 foreach (var item in hmiButtonLinkCircleOrangeXml.HMI_ButtonLinkCircleOranges)
@@ -275,7 +275,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkCircleDarkblueOver_Xml(string folderName, ref HMI_ButtonLinkCircleDarkblueOver_Xml hmiButtonLinkCircleDarkblueOverXml)
         {
-            hmiButtonLinkCircleDarkblueOverXml = LoadFromXml<HMI_ButtonLinkCircleDarkblueOver_Xml>(folderName + "/HMI_ButtonLinkCircleDarkblueOver.xml") as HMI_ButtonLinkCircleDarkblueOver_Xml;
+            hmiButtonLinkCircleDarkblueOverXml = LoadFromXml<HMI_ButtonLinkCircleDarkblueOver_Xml>(folderName + "/HMI_ButtonLinkCircleDarkblueOver.xml");
             if (hmiButtonLinkCircleDarkblueOverXml != null && hmiButtonLinkCircleDarkblueOverXml.HMI_ButtonLinkCircleDarkblueOvers != null)
             {
                 foreach (var item in hmiButtonLinkCircleDarkblueOverXml.HMI_ButtonLinkCircleDarkblueOvers)
@@ -296,7 +296,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ButtonLinkRectGreen_Xml(string folderName, ref HMI_ButtonLinkRectGreen_Xml hmiButtonLinkRectGreenXml)
         {
-            hmiButtonLinkRectGreenXml = LoadFromXml<HMI_ButtonLinkRectGreen_Xml>(folderName + "/HMI_ButtonLinkRectGreen.xml") as HMI_ButtonLinkRectGreen_Xml;
+            hmiButtonLinkRectGreenXml = LoadFromXml<HMI_ButtonLinkRectGreen_Xml>(folderName + "/HMI_ButtonLinkRectGreen.xml");
             if (hmiButtonLinkRectGreenXml != null && hmiButtonLinkRectGreenXml.HMI_ButtonLinkRectGreens != null)
             {
                 foreach (var item in hmiButtonLinkRectGreenXml.HMI_ButtonLinkRectGreens)
@@ -309,7 +309,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkRectRed_Xml(string folderName, ref HMI_ButtonLinkRectRed_Xml hmiButtonLinkRectRedXml)
         {
-            hmiButtonLinkRectRedXml = LoadFromXml<HMI_ButtonLinkRectRed_Xml>(folderName + "/HMI_ButtonLinkRectRed.xml") as HMI_ButtonLinkRectRed_Xml;
+            hmiButtonLinkRectRedXml = LoadFromXml<HMI_ButtonLinkRectRed_Xml>(folderName + "/HMI_ButtonLinkRectRed.xml");
             if (hmiButtonLinkRectRedXml != null && hmiButtonLinkRectRedXml.HMI_ButtonLinkRectReds != null)
             {
                 foreach (var item in hmiButtonLinkRectRedXml.HMI_ButtonLinkRectReds)
@@ -321,7 +321,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkRectRoyalblue_Xml(string folderName, ref HMI_ButtonLinkRectRoyalblue_Xml hmiButtonLinkRectRoyalblueXml)
         {
-            hmiButtonLinkRectRoyalblueXml = LoadFromXml<HMI_ButtonLinkRectRoyalblue_Xml>(folderName + "/HMI_ButtonLinkRectRoyalblue.xml") as HMI_ButtonLinkRectRoyalblue_Xml;
+            hmiButtonLinkRectRoyalblueXml = LoadFromXml<HMI_ButtonLinkRectRoyalblue_Xml>(folderName + "/HMI_ButtonLinkRectRoyalblue.xml");
             if (hmiButtonLinkRectRoyalblueXml != null && hmiButtonLinkRectRoyalblueXml.HMI_ButtonLinkRectRoyalblues != null)
             {
                 foreach (var item in hmiButtonLinkRectRoyalblueXml.HMI_ButtonLinkRectRoyalblues)
@@ -333,7 +333,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkRectOrange_Xml(string folderName, ref HMI_ButtonLinkRectOrange_Xml hmiButtonLinkRectOrangeXml)
         {
-            hmiButtonLinkRectOrangeXml = LoadFromXml<HMI_ButtonLinkRectOrange_Xml>(folderName + "/HMI_ButtonLinkRectOrange.xml") as HMI_ButtonLinkRectOrange_Xml;
+            hmiButtonLinkRectOrangeXml = LoadFromXml<HMI_ButtonLinkRectOrange_Xml>(folderName + "/HMI_ButtonLinkRectOrange.xml");
             if (hmiButtonLinkRectOrangeXml != null && hmiButtonLinkRectOrangeXml.HMI_ButtonLinkRectOranges != null)
             {
                 foreach (var item in hmiButtonLinkRectOrangeXml.HMI_ButtonLinkRectOranges)
@@ -345,7 +345,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonLinkRectDarkblueOver_Xml(string folderName, ref HMI_ButtonLinkRectDarkblueOver_Xml hmiButtonLinkRectDarkblueOverXml)
         {
-            hmiButtonLinkRectDarkblueOverXml = LoadFromXml<HMI_ButtonLinkRectDarkblueOver_Xml>(folderName + "/HMI_ButtonLinkRectDarkblueOver.xml") as HMI_ButtonLinkRectDarkblueOver_Xml;
+            hmiButtonLinkRectDarkblueOverXml = LoadFromXml<HMI_ButtonLinkRectDarkblueOver_Xml>(folderName + "/HMI_ButtonLinkRectDarkblueOver.xml");
             if (hmiButtonLinkRectDarkblueOverXml != null && hmiButtonLinkRectDarkblueOverXml.HMI_ButtonLinkRectDarkblueOvers != null)
             {
                 foreach (var item in hmiButtonLinkRectDarkblueOverXml.HMI_ButtonLinkRectDarkblueOvers)
@@ -365,7 +365,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ButtonRectGreen_Xml(string folderName, ref HMI_ButtonRectGreen_Xml hmiButtonRectGreenXml)
         {
-            hmiButtonRectGreenXml = LoadFromXml<HMI_ButtonRectGreen_Xml>(folderName + "/HMI_ButtonRectGreen.xml") as HMI_ButtonRectGreen_Xml;
+            hmiButtonRectGreenXml = LoadFromXml<HMI_ButtonRectGreen_Xml>(folderName + "/HMI_ButtonRectGreen.xml");
             if (hmiButtonRectGreenXml != null && hmiButtonRectGreenXml.HMI_ButtonRectGreens != null)
             {
                 foreach (var item in hmiButtonRectGreenXml.HMI_ButtonRectGreens)
@@ -378,7 +378,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonRectRed_Xml(string folderName, ref HMI_ButtonRectRed_Xml hmiButtonRectRedXml)
         {
-            hmiButtonRectRedXml = LoadFromXml<HMI_ButtonRectRed_Xml>(folderName + "/HMI_ButtonRectRed.xml") as HMI_ButtonRectRed_Xml;
+            hmiButtonRectRedXml = LoadFromXml<HMI_ButtonRectRed_Xml>(folderName + "/HMI_ButtonRectRed.xml");
             if (hmiButtonRectRedXml != null && hmiButtonRectRedXml.HMI_ButtonRectReds != null)
             {
                 foreach (var item in hmiButtonRectRedXml.HMI_ButtonRectReds)
@@ -390,7 +390,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonRectRoyalblue_Xml(string folderName, ref HMI_ButtonRectRoyalblue_Xml hmiButtonRectRoyalblueXml)
         {
-            hmiButtonRectRoyalblueXml = LoadFromXml<HMI_ButtonRectRoyalblue_Xml>(folderName + "/HMI_ButtonRectRoyalblue.xml") as HMI_ButtonRectRoyalblue_Xml;
+            hmiButtonRectRoyalblueXml = LoadFromXml<HMI_ButtonRectRoyalblue_Xml>(folderName + "/HMI_ButtonRectRoyalblue.xml");
             if (hmiButtonRectRoyalblueXml != null && hmiButtonRectRoyalblueXml.HMI_ButtonRectRoyalblues != null)
             {
                 foreach (var item in hmiButtonRectRoyalblueXml.HMI_ButtonRectRoyalblues)
@@ -402,7 +402,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonRectOrange_Xml(string folderName, ref HMI_ButtonRectOrange_Xml hmiButtonRectOrangeXml)
         {
-            hmiButtonRectOrangeXml = LoadFromXml<HMI_ButtonRectOrange_Xml>(folderName + "/HMI_ButtonRectOrange.xml") as HMI_ButtonRectOrange_Xml;
+            hmiButtonRectOrangeXml = LoadFromXml<HMI_ButtonRectOrange_Xml>(folderName + "/HMI_ButtonRectOrange.xml");
             if (hmiButtonRectOrangeXml != null && hmiButtonRectOrangeXml.HMI_ButtonRectOranges != null)
             {
                 foreach (var item in hmiButtonRectOrangeXml.HMI_ButtonRectOranges)
@@ -414,7 +414,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ButtonRectDarkblueOver_Xml(string folderName, ref HMI_ButtonRectDarkblueOver_Xml hmiButtonRectDarkblueOverXml)
         {
-            hmiButtonRectDarkblueOverXml = LoadFromXml<HMI_ButtonRectDarkblueOver_Xml>(folderName + "/HMI_ButtonRectDarkblueOver.xml") as HMI_ButtonRectDarkblueOver_Xml;
+            hmiButtonRectDarkblueOverXml = LoadFromXml<HMI_ButtonRectDarkblueOver_Xml>(folderName + "/HMI_ButtonRectDarkblueOver.xml");
             if (hmiButtonRectDarkblueOverXml != null && hmiButtonRectDarkblueOverXml.HMI_ButtonRectDarkblueOvers != null)
             {
                 foreach (var item in hmiButtonRectDarkblueOverXml.HMI_ButtonRectDarkblueOvers)
@@ -433,7 +433,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ChartBarBlack_Xml(string folderName, ref HMI_ChartBarBlack_Xml hmiChartBarBlackXml)
         {
-            hmiChartBarBlackXml = LoadFromXml<HMI_ChartBarBlack_Xml>(folderName + "/HMI_ChartBarBlack.xml") as HMI_ChartBarBlack_Xml;
+            hmiChartBarBlackXml = LoadFromXml<HMI_ChartBarBlack_Xml>(folderName + "/HMI_ChartBarBlack.xml");
             if (hmiChartBarBlackXml != null && hmiChartBarBlackXml.HMI_ChartBarBlacks != null)
             {
                 foreach (var item in hmiChartBarBlackXml.HMI_ChartBarBlacks)
@@ -536,7 +536,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ChartBarWhite_Xml(string folderName, ref HMI_ChartBarWhite_Xml hmiChartBarWhiteXml)
         {
-            hmiChartBarWhiteXml = LoadFromXml<HMI_ChartBarWhite_Xml>(folderName + "/HMI_ChartBarWhite.xml") as HMI_ChartBarWhite_Xml;
+            hmiChartBarWhiteXml = LoadFromXml<HMI_ChartBarWhite_Xml>(folderName + "/HMI_ChartBarWhite.xml");
             if (hmiChartBarWhiteXml != null && hmiChartBarWhiteXml.HMI_ChartBarWhites != null)
             {
                 foreach (var item in hmiChartBarWhiteXml.HMI_ChartBarWhites)
@@ -625,7 +625,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_ChartLineBlack_Xml(string folderName, ref HMI_ChartLineBlack_Xml hmiChartLineBlackXml)
         {
-            hmiChartLineBlackXml = LoadFromXml<HMI_ChartLineBlack_Xml>(folderName + "/HMI_ChartLineBlack.xml") as HMI_ChartLineBlack_Xml;
+            hmiChartLineBlackXml = LoadFromXml<HMI_ChartLineBlack_Xml>(folderName + "/HMI_ChartLineBlack.xml");
             if (hmiChartLineBlackXml != null && hmiChartLineBlackXml.HMI_ChartLineBlacks != null)
             {
                 foreach (var item in hmiChartLineBlackXml.HMI_ChartLineBlacks)
@@ -707,7 +707,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_ChartLineWhite_Xml(string folderName, ref HMI_ChartLineWhite_Xml hmiChartLineWhiteXml)
         {
-            hmiChartLineWhiteXml = LoadFromXml<HMI_ChartLineWhite_Xml>(folderName + "/HMI_ChartLineWhite.xml") as HMI_ChartLineWhite_Xml;
+            hmiChartLineWhiteXml = LoadFromXml<HMI_ChartLineWhite_Xml>(folderName + "/HMI_ChartLineWhite.xml");
             if (hmiChartLineWhiteXml != null && hmiChartLineWhiteXml.HMI_ChartLineWhites != null)
             {
                 foreach (var item in hmiChartLineWhiteXml.HMI_ChartLineWhites)
@@ -794,7 +794,7 @@ namespace HMI_Base
         public static void Load_HMI_FrameGray_Xml(string folderName, ref HMI_FrameGray_Xml hmiFrameGrayXml)
         {
             // Frames are only loaded. No styling is applied to them.
-            hmiFrameGrayXml = LoadFromXml<HMI_FrameGray_Xml>(folderName + "/HMI_FrameGray.xml") as HMI_FrameGray_Xml;
+            hmiFrameGrayXml = LoadFromXml<HMI_FrameGray_Xml>(folderName + "/HMI_FrameGray.xml");
             if (hmiFrameGrayXml != null && hmiFrameGrayXml.HMI_FrameGrays != null)
             {
                 foreach (var item in hmiFrameGrayXml.HMI_FrameGrays)
@@ -813,7 +813,7 @@ namespace HMI_Base
         {
             // Labels get fixed text and background colours. Fix and Tag labels of the same colour
             // share the same values.
-            hmiLabelFixBlackXml = LoadFromXml<HMI_LabelFixBlack_Xml>(folderName + "/HMI_LabelFixBlack.xml") as HMI_LabelFixBlack_Xml;
+            hmiLabelFixBlackXml = LoadFromXml<HMI_LabelFixBlack_Xml>(folderName + "/HMI_LabelFixBlack.xml");
             if (hmiLabelFixBlackXml != null && hmiLabelFixBlackXml.HMI_LabelFixBlacks != null)
             {
                 foreach (var item in hmiLabelFixBlackXml.HMI_LabelFixBlacks)
@@ -825,7 +825,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_LabelFixRed_Xml(string folderName, ref HMI_LabelFixRed_Xml hmiLabelFixRedXml)
         {
-            hmiLabelFixRedXml = LoadFromXml<HMI_LabelFixRed_Xml>(folderName + "/HMI_LabelFixRed.xml") as HMI_LabelFixRed_Xml;
+            hmiLabelFixRedXml = LoadFromXml<HMI_LabelFixRed_Xml>(folderName + "/HMI_LabelFixRed.xml");
             if (hmiLabelFixRedXml != null && hmiLabelFixRedXml.HMI_LabelFixReds != null)
             {
                 foreach (var item in hmiLabelFixRedXml.HMI_LabelFixReds)
@@ -838,7 +838,7 @@ namespace HMI_Base
         public static void Load_HMI_LabelTagBlack_Xml(string folderName, ref HMI_LabelTagBlack_Xml hmiLabelTagBlackXml)
         {
             // Tag labels are styled the same as Fix labels. Tag binding is not touched here.
-            hmiLabelTagBlackXml = LoadFromXml<HMI_LabelTagBlack_Xml>(folderName + "/HMI_LabelTagBlack.xml") as HMI_LabelTagBlack_Xml;
+            hmiLabelTagBlackXml = LoadFromXml<HMI_LabelTagBlack_Xml>(folderName + "/HMI_LabelTagBlack.xml");
             if (hmiLabelTagBlackXml != null && hmiLabelTagBlackXml.HMI_LabelTagBlacks != null)
             {
                 foreach (var item in hmiLabelTagBlackXml.HMI_LabelTagBlacks)
@@ -850,7 +850,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_LabelTagRed_Xml(string folderName, ref HMI_LabelTagRed_Xml hmiLabelTagRedXml)
         {
-            hmiLabelTagRedXml = LoadFromXml<HMI_LabelTagRed_Xml>(folderName + "/HMI_LabelTagRed.xml") as HMI_LabelTagRed_Xml;
+            hmiLabelTagRedXml = LoadFromXml<HMI_LabelTagRed_Xml>(folderName + "/HMI_LabelTagRed.xml");
             if (hmiLabelTagRedXml != null && hmiLabelTagRedXml.HMI_LabelTagReds != null)
             {
                 foreach (var item in hmiLabelTagRedXml.HMI_LabelTagReds)
@@ -870,7 +870,7 @@ namespace HMI_Base
         {
             // Circle lamps set only the text colour. Their lamp colours stay as the XML or the
             // class default supplies.
-            hmiLampCircleGreenXml = LoadFromXml<HMI_LampCircleGreen_Xml>(folderName + "/HMI_LampCircleGreen.xml") as HMI_LampCircleGreen_Xml;
+            hmiLampCircleGreenXml = LoadFromXml<HMI_LampCircleGreen_Xml>(folderName + "/HMI_LampCircleGreen.xml");
             if (hmiLampCircleGreenXml != null && hmiLampCircleGreenXml.HMI_LampCircleGreens != null)
             {
                 foreach (var item in hmiLampCircleGreenXml.HMI_LampCircleGreens)
@@ -883,7 +883,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_LampCircleRed_Xml(string folderName, ref HMI_LampCircleRed_Xml hmiLampCircleRedXml)
         {
-            hmiLampCircleRedXml = LoadFromXml<HMI_LampCircleRed_Xml>(folderName + "/HMI_LampCircleRed.xml") as HMI_LampCircleRed_Xml;
+            hmiLampCircleRedXml = LoadFromXml<HMI_LampCircleRed_Xml>(folderName + "/HMI_LampCircleRed.xml");
             if (hmiLampCircleRedXml != null && hmiLampCircleRedXml.HMI_LampCircleReds != null)
             {
                 foreach (var item in hmiLampCircleRedXml.HMI_LampCircleReds)
@@ -902,7 +902,7 @@ namespace HMI_Base
         public static void Load_HMI_LampRectGreen_Xml(string folderName, ref HMI_LampRectGreen_Xml hmiLampRectGreenXml)
         {
             // Rect lamps keep their XML size and set only the text colour.
-            hmiLampRectGreenXml = LoadFromXml<HMI_LampRectGreen_Xml>(folderName + "/HMI_LampRectGreen.xml") as HMI_LampRectGreen_Xml;
+            hmiLampRectGreenXml = LoadFromXml<HMI_LampRectGreen_Xml>(folderName + "/HMI_LampRectGreen.xml");
             if (hmiLampRectGreenXml != null && hmiLampRectGreenXml.HMI_LampRectGreens != null)
             {
                 foreach (var item in hmiLampRectGreenXml.HMI_LampRectGreens)
@@ -913,7 +913,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_LampRectRed_Xml(string folderName, ref HMI_LampRectRed_Xml hmiLampRectRedXml)
         {
-            hmiLampRectRedXml = LoadFromXml<HMI_LampRectRed_Xml>(folderName + "/HMI_LampRectRed.xml") as HMI_LampRectRed_Xml;
+            hmiLampRectRedXml = LoadFromXml<HMI_LampRectRed_Xml>(folderName + "/HMI_LampRectRed.xml");
             if (hmiLampRectRedXml != null && hmiLampRectRedXml.HMI_LampRectReds != null)
             {
                 foreach (var item in hmiLampRectRedXml.HMI_LampRectReds)
@@ -932,7 +932,7 @@ namespace HMI_Base
         {
             // For the Blue table, only the id prefix and border colour are fixed. Head and body
             // colours come from the XML.
-            hmiLogViewTableBlueXml = LoadFromXml<HMI_LogViewTableBlue_Xml>(folderName + "/HMI_LogViewTableBlue.xml") as HMI_LogViewTableBlue_Xml;
+            hmiLogViewTableBlueXml = LoadFromXml<HMI_LogViewTableBlue_Xml>(folderName + "/HMI_LogViewTableBlue.xml");
             if (hmiLogViewTableBlueXml != null && hmiLogViewTableBlueXml.HMI_LogViewTableBlues != null)
             {
                 foreach (var item in hmiLogViewTableBlueXml.HMI_LogViewTableBlues)
@@ -1002,7 +1002,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_LogViewTableWhite_Xml(string folderName, ref HMI_LogViewTableWhite_Xml hmiLogViewTableWhiteXml)
         {
-            hmiLogViewTableWhiteXml = LoadFromXml<HMI_LogViewTableWhite_Xml>(folderName + "/HMI_LogViewTableWhite.xml") as HMI_LogViewTableWhite_Xml;
+            hmiLogViewTableWhiteXml = LoadFromXml<HMI_LogViewTableWhite_Xml>(folderName + "/HMI_LogViewTableWhite.xml");
             if (hmiLogViewTableWhiteXml != null && hmiLogViewTableWhiteXml.HMI_LogViewTableWhites != null)
             {
                 foreach (var item in hmiLogViewTableWhiteXml.HMI_LogViewTableWhites)
@@ -1072,7 +1072,7 @@ namespace HMI_Base
          */
         public static void Load_HMI_TextBoxSingleWhiteBlue_Xml(string folderName, ref HMI_TextBoxSingleWhiteBlue_Xml hmiTextBoxSingleWhiteBlueXml)
         {
-            hmiTextBoxSingleWhiteBlueXml = LoadFromXml<HMI_TextBoxSingleWhiteBlue_Xml>(folderName + "/HMI_TextBoxSingleWhiteBlue.xml") as HMI_TextBoxSingleWhiteBlue_Xml;
+            hmiTextBoxSingleWhiteBlueXml = LoadFromXml<HMI_TextBoxSingleWhiteBlue_Xml>(folderName + "/HMI_TextBoxSingleWhiteBlue.xml");
             if (hmiTextBoxSingleWhiteBlueXml != null && hmiTextBoxSingleWhiteBlueXml.HMI_TextBoxSingleWhiteBlues != null)
             {
                 foreach (var item in hmiTextBoxSingleWhiteBlueXml.HMI_TextBoxSingleWhiteBlues)
@@ -1088,7 +1088,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_TextBoxSingleWhiteGreen_Xml(string folderName, ref HMI_TextBoxSingleWhiteGreen_Xml hmiTextBoxSingleWhiteGreenXml)
         {
-            hmiTextBoxSingleWhiteGreenXml = LoadFromXml<HMI_TextBoxSingleWhiteGreen_Xml>(folderName + "/HMI_TextBoxSingleWhiteGreen.xml") as HMI_TextBoxSingleWhiteGreen_Xml;
+            hmiTextBoxSingleWhiteGreenXml = LoadFromXml<HMI_TextBoxSingleWhiteGreen_Xml>(folderName + "/HMI_TextBoxSingleWhiteGreen.xml");
             if (hmiTextBoxSingleWhiteGreenXml != null && hmiTextBoxSingleWhiteGreenXml.HMI_TextBoxSingleWhiteGreens != null)
             {
                 foreach (var item in hmiTextBoxSingleWhiteGreenXml.HMI_TextBoxSingleWhiteGreens)
@@ -1103,7 +1103,7 @@ namespace HMI_Base
         }
         public static void Load_HMI_TextBoxSingleWhiteOrange_Xml(string folderName, ref HMI_TextBoxSingleWhiteOrange_Xml hmiTextBoxSingleWhiteOrangeXml)
         {
-            hmiTextBoxSingleWhiteOrangeXml = LoadFromXml<HMI_TextBoxSingleWhiteOrange_Xml>(folderName + "/HMI_TextBoxSingleWhiteOrange.xml") as HMI_TextBoxSingleWhiteOrange_Xml;
+            hmiTextBoxSingleWhiteOrangeXml = LoadFromXml<HMI_TextBoxSingleWhiteOrange_Xml>(folderName + "/HMI_TextBoxSingleWhiteOrange.xml");
             if (hmiTextBoxSingleWhiteOrangeXml != null && hmiTextBoxSingleWhiteOrangeXml.HMI_TextBoxSingleWhiteOranges != null)
             {
                 foreach (var item in hmiTextBoxSingleWhiteOrangeXml.HMI_TextBoxSingleWhiteOranges)

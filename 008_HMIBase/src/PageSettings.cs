@@ -97,7 +97,6 @@ namespace HMI_Base
                     {
                         UpdateTime = uint.TryParse(updateTimeString, out uint updatetime) ? updatetime : 1000;
                     }
-                    BackgroundColor = xml.Root.Element("BackgroundColor")?.Value;
                     PageHeight_Px = xml.Root.Element("PageHeight_Px")?.Value;
                     BackgroundImage = xml.Root.Element("BackgroundImage")?.Value;
                     BackgroundSize = xml.Root.Element("BackgroundSize")?.Value;

@@ -163,7 +163,7 @@ public partial class DynamicPage : ComponentBase
         __builder.AddComponentParameter(29, "Tile_hmiButtonRectDarkblueOverXml", this.hmiButtonRectDarkblueOverXml);
         // Buttons and text boxes share one ButtonClick handler. The tuple shape must match the
         // renderers' OnButtonClick parameter type exactly.
-        __builder.AddComponentParameter(30, "OnButtonClick", EventCallback.Factory.Create<(string WindowId, string TagName, string Caption, int ButtonType, object Value, int Digit)>(this, new Action<(string WindowId, string TagName, string Caption, int ButtonType, object Value, int Digit)>(this.ButtonClick)));
+        __builder.AddComponentParameter(30, "OnButtonClick", EventCallback.Factory.Create<(string WindowId, string TagName, string Caption, int ButtonType, object Value, int Digit)>(this, ButtonClick));
         __builder.CloseComponent();
 
         __builder.AddMarkupContent(31, "\r\n        ");
@@ -218,7 +218,7 @@ public partial class DynamicPage : ComponentBase
         __builder.AddComponentParameter(62, "Tile_hmiTextBoxSingleWhiteOrangeXml", this.hmiTextBoxSingleWhiteOrangeXml);
         // Text boxes send their writes through the same ButtonClick path, using ButtonType to
         // choose how the value is written.
-        __builder.AddComponentParameter(63, "OnButtonClick", EventCallback.Factory.Create<(string WindowId, string TagName, string Caption, int ButtonType, object Value, int Digit)>(this, new Action<(string WindowId, string TagName, string Caption, int ButtonType, object Value, int Digit)>(this.ButtonClick)));
+        __builder.AddComponentParameter(63, "OnButtonClick", EventCallback.Factory.Create<(string WindowId, string TagName, string Caption, int ButtonType, object Value, int Digit)>(this, ButtonClick));
         __builder.CloseComponent();
         __builder.CloseElement();
     }
@@ -252,8 +252,7 @@ public partial class DynamicPage : ComponentBase
         // スラッシュ（/）で分割し、空の要素を除いて再結合する
         string[] pathParts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 
-        string setB = string.Join("/", pathParts);
-        return setB;
+        return string.Join("/", pathParts);
     }
 
     protected override void OnInitialized()
@@ -313,9 +312,9 @@ public partial class DynamicPage : ComponentBase
 
 
             // HMI PageSettings
-            string fileA = folderName + "/HMI_PageSettings.xml";
+            string settingsFile = folderName + "/HMI_PageSettings.xml";
             // Check File exists
-            if (!System.IO.File.Exists(fileA))
+            if (!System.IO.File.Exists(settingsFile))
             {
                 return;
             }
@@ -326,7 +325,7 @@ public partial class DynamicPage : ComponentBase
             IsLoading = false;
 
             // PageSettings Initialized
-            _pageSettings.Initialize(fileA);
+            _pageSettings.Initialize(settingsFile);
 
             // NowCircuitId is read during this component's first render, so it is taken as the id
             // of the circuit that owns this page.

@@ -142,13 +142,12 @@ partial class DynamicPage
     /// <summary>
     /// Plain lamps pass no fore colours, so their ForeColor is never changed.
     /// </summary>
-    void UpdateLamp(HMI_LampElem Item, string srComponent, string srBackOnColor, string srBaclkOffColor)
+    void UpdateLamp(HMI_LampElem Item, string srComponent, string srBackOnColor, string srBackOffColor)
     {
-        UpdateLamp(Item, srComponent, srBackOnColor, srBaclkOffColor, "", "");
-        return;
+        UpdateLamp(Item, srComponent, srBackOnColor, srBackOffColor, "", "");
     }
 
-    void UpdateLamp(HMI_LampElem Item, string srComponent, string srBackOnColor, string srBaclkOffColor, string srForeOnColor, string srForeOffColor)
+    void UpdateLamp(HMI_LampElem Item, string srComponent, string srBackOnColor, string srBackOffColor, string srForeOnColor, string srForeOffColor)
     {
         string srDispBack = "";
         string srDispFore = "";
@@ -196,7 +195,7 @@ partial class DynamicPage
         }
         else
         {
-            srDispBack = srBaclkOffColor;
+            srDispBack = srBackOffColor;
             if (srForeOffColor != "")
             {
                 srDispFore = srForeOffColor;
@@ -695,20 +694,17 @@ partial class DynamicPage
                         // string writes 0. A non-string Value writes nothing and leaves ret at 0.
                         if ((string)Value == "0" || (string)Value == "false" || (string)Value == "")
                         {
-                            ret = 0;
                             ret = this.egIF.SetTag(TagName, EG_TYPE_UCHAR, 1);
                             bOn = true;
                         }
                         else
                         {
-                            ret = 0;
                             ret = this.egIF.SetTag(TagName, EG_TYPE_UCHAR, 0);
                             bOn = false;
                         }
                     }
                     break;
                 case 3:
-                    ret = 0;
                     // Here Digit carries the tag type code, for example 10 for float, not a number
                     // of decimals.
                     ret = this.egIF.SetTag(TagName, DigitX, Value);
